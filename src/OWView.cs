@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty base component.
+/// </summary>
+public class OWView : MonoBehaviour {
+}
