@@ -1,0 +1,18 @@
+// Stand-in for NGUI's UIButtonMessage (the NGUI library is not to be had here): on the button's OnClick it sends
+// functionName to the target (itself when none), with the button's object.
+using UnityEngine;
+
+public class UIButtonMessage : MonoBehaviour
+{
+	public enum Trigger { OnClick = 0, OnMouseOver = 1, OnMouseOut = 2, OnPress = 3, OnRelease = 4 }
+
+	public GameObject target;
+	public string functionName;
+	public Trigger trigger = Trigger.OnClick;
+
+	void OnClick()
+	{
+		if (trigger != Trigger.OnClick || string.IsNullOrEmpty(functionName)) return;
+		(target != null ? target : gameObject).SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+	}
+}

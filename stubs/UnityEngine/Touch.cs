@@ -1,0 +1,11 @@
+// Stand-in for Unity's UnityEngine.Touch (the engine is not to be had here); the host fills it in.
+namespace UnityEngine
+{
+	public struct Touch
+	{
+		public int fingerId { get; set; }
+		public Vector2 position { get; set; }
+		public Vector2 deltaPosition { get; set; }
+		public TouchPhase phase { get; set; }
+	}
+}
