@@ -81,7 +81,7 @@ public class AniMoveCenterToUp : MonoBehaviour {
 		float offset = 0f;
 		// On iPhone every anchored piece shifts left by half of 266 over the screen width. For a
 		// width of 1064 that is -0.125.
-		if (Game.getGame ().currentDevice == UniversalAccess.iPhone)
+		if (Game.getGame ().currentDevice == DeviceType.iPhone)
 		{
 			offset = 266f/Game.ScreenSize().x;
 			offset = -(offset / 2f);

@@ -2438,7 +2438,7 @@ public class DrawLineComponent : OperateComponent
 			index++;
 		}
 
-		if (index < Game.getGame().infoEitorData._eitorLines.Count - 1)
+		if (index < Game.getGame().infoEitorData._eitorLines.Count)
 		{
 			sProtEitorLine newLine = Game.getGame().infoEitorData._eitorLines[index];
 
@@ -2448,7 +2448,7 @@ public class DrawLineComponent : OperateComponent
 
 			EitorLoadLines(eitor_lineIndex);
 		}
-		else if (index >= Game.getGame().infoEitorData._eitorLines.Count - 1 && Game.getGame().infoEitorData._eitorLines.Count > 0)
+		else if (index >= Game.getGame().infoEitorData._eitorLines.Count && Game.getGame().infoEitorData._eitorLines.Count > 0)
 		{
 			eitor_lineIndex = 0;
 

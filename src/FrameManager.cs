@@ -167,7 +167,7 @@ public class FrameManager : MonoBehaviour
 		ArrayList returnList = new ArrayList();
 		for (int i = 0; i < keyFrames.Count; i++) {
 			FrameInf keyFrame = (FrameInf)keyFrames[i];
-			if (keyFrame.keyType == enumKeyType.MOVE) {
+			if (keyFrame.keyType == enumKeyType.KeyType_Move) {
 				ArrayList frameList = keyFrame.frames;
 				for (int j = 0; j < frameList.Count; j++) {
 					returnList.Add(frameList[j]);
@@ -181,7 +181,7 @@ public class FrameManager : MonoBehaviour
 		ArrayList returnArrayList = new ArrayList();
 		for (int i = 0; i < keyFrames.Count; i++) {
 			FrameInf keyFrame = (FrameInf)keyFrames[i];
-			if (keyFrame.keyType == enumKeyType.MOVE) {
+			if (keyFrame.keyType == enumKeyType.KeyType_Move) {
 				ArrayList frameList = keyFrame.frames;
 				returnArrayList.Add(frameList.ToArray(typeof(Vector3)));
 			}
@@ -197,7 +197,7 @@ public class FrameManager : MonoBehaviour
 			
 			// If the first slot is a skill rather than a move, the line needs a placeholder move
 			// segment.
-			if (frame.keyType != enumKeyType.MOVE) {
+			if (frame.keyType != enumKeyType.KeyType_Move) {
 				lineCom.AddSurplusMoveKey();
 			}
 		}
@@ -307,7 +307,7 @@ public class FrameManager : MonoBehaviour
 		ArrayList keyFramesTemp = keyFrames;
 		for(int i=keyFramesTemp.Count - 1; i >= 0; --i) {
 			FrameInf tempKeyFrame = (FrameInf)keyFramesTemp[i];
-			if (tempKeyFrame.keyType == enumKeyType.MOVE) {
+			if (tempKeyFrame.keyType == enumKeyType.KeyType_Move) {
 				return tempKeyFrame;
 			}
 		}

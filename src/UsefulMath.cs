@@ -208,8 +208,7 @@ public class UsefulMath{
 
     /// <summary>
     /// Adds the turn time (angle/180*rT) at each interior point, then travel time (distance/v), and
-    /// returns the first point where the total reaches t. The leg from point 0 to 1 adds no time.
-    /// An empty list throws on array[0].
+    /// returns the first point where the total reaches t. An empty list throws on array[0].
     /// </summary>
     public static Vector3 CalcNeedTimeToPoint(ArrayList array, float v, float rT, float t)
     {
@@ -222,6 +221,11 @@ public class UsefulMath{
             {
                 Vector3 p0 = (Vector3)array[i - 1];
                 Vector3 p1 = (Vector3)array[i];
+                allTime += Vector3.Distance(p0, p1) / v;
+                if (allTime >= t)
+                {
+                    return p1;
+                }
             }
             else
             {
@@ -234,8 +238,8 @@ public class UsefulMath{
 
                 if (allTime >= t)
                 {
-                    // Example: points (0,0,0),(10,0,0),(10,0,10) with v=5, rT=2, t=2.5: the turn
-                    // adds 1 s and the move adds 2 s, so (10,0,10) is returned.
+                    // Example: points (0,0,0),(10,0,0),(10,0,10) with v=5, rT=2, t=2.5: the first
+                    // leg takes 2 s and the turn 1 s, so (10,0,0) is returned.
                     return p1;
                 }
                 float moveTime = Vector3.Distance(p1, p2) / v;

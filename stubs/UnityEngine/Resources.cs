@@ -17,6 +17,20 @@ namespace UnityEngine
 			assets[path] = asset;
 		}
 
+		// An AudioClip that no one put is a blank clip.
+		public static Object Load(string path, System.Type type)
+		{
+			Object asset;
+			if (assets.TryGetValue(path, out asset)) return asset;
+			if (type == typeof(AudioClip))
+			{
+				AudioClip clip = new AudioClip();
+				clip.name = path;
+				return clip;
+			}
+			return Load(path);
+		}
+
 		public static Object Load(string path)
 		{
 			Object asset;

@@ -1,0 +1,41 @@
+using UnityEngine;
+
+// The feature camera: made ready at a point, it follows its target between Begin and End, then hands back
+// to the CameraSwitcher.
+public class CameraFeature : MonoBehaviour
+{
+	public bool _isCameraFeature;
+	public Vector3 followOffset = new Vector3(0, 10, -10);
+
+	private Transform _target;
+
+	private CameraSwitcher Switcher()
+	{
+		return Game.getGame().gameGUI.GetComponent<CameraSwitcher>();
+	}
+
+	public void CameraFeatureReady(Vector3 position, float delay)
+	{
+		transform.position = position + followOffset;
+	}
+
+	public void CameraFeatureBegin(Transform target)
+	{
+		_target = target;
+		_isCameraFeature = true;
+		Switcher().SetFeatureCam(true);
+	}
+
+	public void CameraFeatureEnd()
+	{
+		_target = null;
+		_isCameraFeature = false;
+		Switcher().SetFeatureCam(false);
+	}
+
+	void LateUpdate()
+	{
+		if (_target != null)
+			transform.position = _target.position + followOffset;
+	}
+}

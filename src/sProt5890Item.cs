@@ -1,0 +1,5 @@
+// A player of the match found (cmd 5890).
+public class sProt5890Item
+{
+	public long _playerId;
+}

@@ -1,0 +1,5 @@
+// The battle (cmd 5900).
+public class sProt5900
+{
+	public long _battleId;
+}
