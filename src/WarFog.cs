@@ -1,9 +1,12 @@
 using UnityEngine;
 
-// The fog of war over the sea: the one instance fades out while the feature camera shows, and back in.
+// The fog of war over the sea: the one instance hides its fog while the feature camera shows, and shows it
+// again after.
 public class WarFog : MonoBehaviour
 {
 	public static WarFog Instance;
+
+	public GameObject fog;
 
 	void Awake()
 	{
@@ -12,11 +15,11 @@ public class WarFog : MonoBehaviour
 
 	void FadeOut()
 	{
-		gameObject.SetActive(false);
+		fog.SetActive(false);
 	}
 
 	void FadeIn()
 	{
-		gameObject.SetActive(true);
+		fog.SetActive(true);
 	}
 }

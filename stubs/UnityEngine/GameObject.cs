@@ -105,8 +105,10 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			bool received = false;
-			foreach (Component c in components.ToArray())
-				if (c is MonoBehaviour && Engine.Invoke(c, methodName, value, false) != Engine.NoReceiver) received = true;
+			// As in the engine, an inactive object receives no messages.
+			if (activeInHierarchy)
+				foreach (Component c in components.ToArray())
+					if (c is MonoBehaviour && Engine.Invoke(c, methodName, value, false) != Engine.NoReceiver) received = true;
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
