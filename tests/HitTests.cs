@@ -1,0 +1,95 @@
+using UnityEngine;
+using Xunit;
+
+// Hits and sinking, as the battle queues a ship's hits and its projectiles arrive.
+public class HitTests
+{
+	public HitTests() { Engine.Reset(); }
+
+	static GameObject JumpTextPrefab()
+	{
+		GameObject prefab = new GameObject("JumpText");
+		JumpText jump = prefab.AddComponent<JumpText>();
+		GameObject label = new GameObject("Label");
+		label.transform.parent = prefab.transform;
+		jump.showLabel = label.AddComponent<UILabel>();
+		jump.tweenC = label.AddComponent<TweenColor>();
+		label.AddComponent<TweenPosition>().eventReceiver = prefab;
+		label.AddComponent<TweenPosition>();
+		Resources.Put("UI/JumpText", prefab);
+		return prefab;
+	}
+
+	static string[] Texts()
+	{
+		return System.Array.ConvertAll((UILabel[])Object.FindObjectsOfType(typeof(UILabel)), l => l.text);
+	}
+
+	[Fact]
+	public void QueuedHitsPlaySmokeRisesAndTheOwnShipSinksWithTheExitShown()
+	{
+		JumpTextPrefab();
+		GameObject sink = new GameObject("Wreck");
+		Resources.Put("Wreck", sink);
+		GameObject gui = new GameObject("GameGUI");
+		GameGUI gameGUI = gui.AddComponent<GameGUI>();
+		gameGUI.displayAnchor = new GameObject("Display").AddComponent<UIAnchor>();
+		ShipInforDisplayer display = new GameObject("Info").AddComponent<ShipInforDisplayer>();
+		display.healthBar = new GameObject("Health").AddComponent<UISlider>();
+		display.energyBar = new GameObject("Energy").AddComponent<UISlider>();
+		gameGUI.shipMgr.curPlayerDis = display;
+		gameGUI.exitButton = new GameObject("Exit");
+		gameGUI.exitButton.SetActive(false);
+		GameObject cam = new GameObject("Cam");
+		cam.tag = "GameCamera";
+		cam.transform.position = new Vector3(0f, 100f, 0f);
+		cam.transform.rotation = Quaternion.Euler(90f, 0f, 0f);
+		gameGUI.setOpCam(cam.AddComponent<Camera>());
+		new GameObject("Cam45").tag = "ObliqueCamera";
+		Game game = Game.getGame();
+		game.playid = 5;
+		game.shipType = 0;
+		game.info5110 = new sProt5110();
+		game.info5110._skillList.Add(new sProt5110SkillItem { _skillId = 7, _skillWay = 1 });
+		game.info5890 = new sProt5890();
+		game.info5890._warShipList.Add(new sProt5890Item { _playerId = 5 });
+		game.battleMsgList.Clear();
+
+		GameObject ship = new GameObject("Hood");
+		ShipController ctrl = ship.AddComponent<ShipController>();
+		ctrl._playId = 5;
+		ctrl.shipName = "Hood";
+		Collider hull = ship.AddComponent<Collider>();
+		hull.isTrigger = true;
+		hull.radius = 5f;
+		ShipHealth health = ship.AddComponent<ShipHealth>();
+		health.sinkPrefab = sink;
+		health.initData(ctrl, 100, 50, null);
+		health.AddHitInit(new HitInfo { _hitSkillId = 7, _hitOffHP = 60, _hitPlayerName = "U-47", _hitTypeInfo = new HitTypeInfo { _value = 60 }, _autoDestroyTime = 1f });
+		Engine.Run(0.6f, 0.1f, false);
+		Assert.Equal(100, health.CurHp);
+		Engine.Run(0.6f, 0.1f, false);
+		Assert.Equal(40, health.CurHp);
+		Assert.Equal(0.4f, display.healthBar.sliderValue, 3);
+		Assert.Contains("-60", Texts());
+		Assert.Single(game.battleMsgList);
+		Engine.Run(1.1f, 0.1f, false);
+		Assert.Contains(ship.GetComponentsInChildren<Transform>(), t => t.name == "Prefabs/hurt_smoke_small1(Clone)");
+
+		health.AddHitInit(new HitInfo { _hitSkillId = 7, _hitOffHP = -30, _autoDestroyTime = 0f });
+		Engine.Run(0.6f, 0.1f, false);
+		Assert.Equal(70, health.CurHp);
+		Assert.Contains("+30", Texts());
+
+		health.AddHitInit(new HitInfo { _hitSkillId = 7, _hitOffHP = 80, _hitPlayerName = "U-47", _hitTypeInfo = new HitTypeInfo { _value = 80 }, _autoDestroyTime = 100f });
+		GameObject shell = new GameObject("Shell");
+		shell.AddComponent<Collider>();
+		shell.transform.position = new Vector3(30f, 0f, 0f);
+		shell.AddComponent<MissileController>().lockOn(7, Vector3.zero, 1f, true, 1, true);
+		Engine.Run(1.1f, 0.1f, false);
+		Assert.Equal(0, health.CurHp);
+		Assert.Equal(enumActionState.shipActionState_Dead, ctrl.getState());
+		Assert.True(gameGUI.exitButton.active);
+		Assert.NotNull(GameObject.Find("Wreck(Clone)"));
+	}
+}
