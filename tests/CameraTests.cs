@@ -82,4 +82,80 @@ public class CameraTests
 		Host.Click(10f, 30f);
 		Assert.True(detail.active);
 	}
+
+	static Touch Finger(int id, TouchPhase phase, float x, float dx)
+	{
+		Touch touch = new Touch();
+		touch.fingerId = id;
+		touch.phase = phase;
+		touch.position = new Vector2(x, 100f);
+		touch.deltaPosition = new Vector2(dx, 0f);
+		return touch;
+	}
+
+	[Fact]
+	public void TheDisplayCameraSwaysFollowsADragAndZoomsWithAPinchWhileTurning()
+	{
+		GameObject focus = new GameObject("Ship");
+		new GameObject("Gestures").AddComponent<FingerGestures>();
+		DisplayCamera display = new GameObject("Camera").AddComponent<DisplayCamera>();
+		display.cameraSpeed = 10f;
+		display.setFocusTransform(focus.transform);
+		float least = 360f, most = 0f;
+		for (int i = 0; i < 300; i++)
+		{
+			Engine.Step(1f);
+			float yaw = display.transform.rotation.eulerAngles.y;
+			least = Mathf.Min(least, yaw);
+			most = Mathf.Max(most, yaw);
+		}
+		Assert.Equal(164.75f, least, 2);
+		Assert.Equal(195.25f, most, 2);
+		Assert.Equal(16f, Vector3.Distance(display.transform.position, focus.transform.position), 3);
+
+		float before = display.transform.rotation.eulerAngles.y;
+		Input.touches = new Touch[] { Finger(0, TouchPhase.Moved, 100f, 50f) };
+		Engine.Step(0.1f);
+		Assert.True(Mathf.Abs(display.transform.rotation.eulerAngles.y - before - 2f) < 0.03f);
+		Input.touches = new Touch[] { Finger(0, TouchPhase.Ended, 100f, 0f) };
+		Engine.Step(0.1f);
+
+		display.enableTurn(true);
+		Input.touches = new Touch[0];
+		Engine.Step(0.1f);
+		Assert.Equal(20f, Vector3.Distance(display.transform.position, focus.transform.position), 3);
+		Input.touches = new Touch[] { Finger(0, TouchPhase.Moved, 100f, -10f), Finger(1, TouchPhase.Moved, 300f, 10f) };
+		Engine.Step(0.1f);
+		Assert.Equal(20f, Vector3.Distance(display.transform.position, focus.transform.position), 3);
+		Input.touches = new Touch[] { Finger(0, TouchPhase.Moved, 100f, 10f), Finger(1, TouchPhase.Moved, 300f, -10f) };
+		Engine.Step(0.1f);
+		Assert.Equal(22f, Vector3.Distance(display.transform.position, focus.transform.position), 2);
+	}
+
+	[Fact]
+	public void TheShipRoomCameraTurnsWithADragAndEasesToAStop()
+	{
+		GameObject ship = new GameObject("Ship");
+		ShipRoomCamera room = new GameObject("RoomCam").AddComponent<ShipRoomCamera>();
+		room._ship = ship.transform;
+		Engine.Step(0.1f);
+		Assert.Equal(20f, room.transform.rotation.eulerAngles.y, 2);
+		Input.touches = new Touch[] { Finger(0, TouchPhase.Began, 100f, 0f) };
+		Engine.Step(0.1f);
+		Input.touches = new Touch[] { Finger(0, TouchPhase.Moved, 110f, 10f) };
+		Engine.Step(0.1f);
+		float turned = room.transform.rotation.eulerAngles.y;
+		Assert.Equal(20f + 0.1f * 30f * 10f * 200f / Screen.width, turned, 2);
+		Input.touches = new Touch[] { Finger(0, TouchPhase.Ended, 110f, 0f) };
+		Engine.Step(0.1f);
+		Input.touches = new Touch[0];
+		Engine.Run(0.5f, 0.1f, false);
+		float easing = room.transform.rotation.eulerAngles.y;
+		Assert.True(easing > turned);
+		Engine.Run(1f, 0.1f, false);
+		float stopped = room.transform.rotation.eulerAngles.y;
+		Engine.Run(1f, 0.1f, false);
+		Assert.Equal(stopped, room.transform.rotation.eulerAngles.y, 3);
+		Assert.Equal(24f, Vector3.Distance(room.transform.position, ship.transform.TransformPoint(room._focusOffset)), 3);
+	}
 }

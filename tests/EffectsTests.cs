@@ -84,6 +84,23 @@ public class EffectsTests
 		Assert.Equal(new Vector3(-10f, 0f, -6f), rect.leftLine.positions[1]);
 		Assert.Equal(new Vector3(10f, 0f, 5f), rect.upLine.positions[1]);
 		Assert.Equal(Color.red, rect.rightLine.renderer.material.color);
+
+		TrapezoidDrawer trapezoid = new GameObject("Trapezoid").AddComponent<TrapezoidDrawer>();
+		trapezoid.upLine = new GameObject("TUp").AddComponent<LineRenderer>();
+		trapezoid.leftLine = new GameObject("TLeft").AddComponent<LineRenderer>();
+		trapezoid.setFactor(2f);
+		Assert.Equal(new Vector3(30f, 0f, 44f), trapezoid.upLine.positions[0]);
+		Assert.Equal(new Vector3(-14f, 0f, -18f), trapezoid.leftLine.positions[0]);
+		Game.ISEDITOR = true;
+		try
+		{
+			Engine.Step(0.02f);
+		}
+		finally
+		{
+			Game.ISEDITOR = false;
+		}
+		Assert.False(trapezoid.gameObject.active);
 	}
 
 	[Fact]

@@ -1,10 +1,10 @@
 // Stand-in for Unity's UnityEngine.LineRenderer (the engine is not to be had here): it keeps the line's points
-// and widths.
+// and widths; a new line has two points, as in the engine.
 namespace UnityEngine
 {
 	public sealed class LineRenderer : Renderer
 	{
-		public Vector3[] positions = new Vector3[0];
+		public Vector3[] positions = new Vector3[2];
 		public float startWidth, endWidth;
 
 		public void SetVertexCount(int count) { System.Array.Resize(ref positions, count); }
