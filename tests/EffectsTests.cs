@@ -120,11 +120,28 @@ public class EffectsTests
 			Assert.Equal(1080f - 1440f, texture.pixelInset.y);
 			Assert.True(button.isFixed);
 			Assert.Equal(80f, button.fixedSize.x);
+
+			GameObject bgUI = new GameObject("BackgroundUI");
+			bgUI.AddComponent<AutoChangeUIbgSize>();
+			GameObject girl = new GameObject("Girl");
+			girl.AddComponent<ResetGirl>();
+			Screen.dpi = 400f;
+			GameObject root = new GameObject("UIRoot");
+			root.AddComponent<AutoSetUIScale>();
+			Engine.Step(0.02f);
+			Assert.Equal(new Vector3(384f * 1920f / 1080f, 384f, 1f), bgUI.transform.localScale);
+			Assert.Equal(new Vector3(-384f * 1920f / 1080f + 58f, -143f, 0f), girl.transform.localPosition);
+			Assert.Equal(Vector3.one * 1.25f, root.transform.localScale);
+			Screen.dpi = 132f;
+			root.SetActive(false);
+			root.SetActive(true);
+			Assert.Equal(Vector3.one, root.transform.localScale);
 		}
 		finally
 		{
 			Screen.width = 1024;
 			Screen.height = 768;
+			Screen.dpi = 132f;
 		}
 	}
 
