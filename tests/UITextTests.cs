@@ -107,6 +107,7 @@ public class UITextTests
 	[Fact]
 	public void TheRoundIndicatorSlidesInHoldsRisesCountsDownAndHides()
 	{
+		Game.getGame().currentDevice = DeviceType.pad;
 		Receiver receiver = new GameObject("Receiver").AddComponent<Receiver>();
 		GameObject left = new GameObject("Left");
 		UIAnchor leftAnchor = left.AddComponent<UIAnchor>();
