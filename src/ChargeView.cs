@@ -82,9 +82,8 @@ public class ChargeView : UIViewBase, OWTableViewDelegate {
             // against that rate.
             float a = 0;
             if (Game.getGame().chargeList[0]._diamondCount != 0) {
-                // If the fields are integers, this division truncates; for example a price of 6
-                // for 60 diamonds gives 0, so every offer would show the same bonus value. A zero
-                // diamond count leaves a at 0.
+                // _price is a float, so the rate keeps its fraction: a price of 6 for 60 diamonds
+                // gives 0.1. A zero diamond count leaves a at 0.
                 a = Game.getGame().chargeList[0]._price / Game.getGame().chargeList[0]._diamondCount;
             }
             cell.initChargeCell(item._chargeId, setBuyIndex, item._promotions, item._diamondCount, UsefulMath.countPercent((a * item._diamondCount - item._price), item._price), item._price, item._imgId, item._priceLocale);

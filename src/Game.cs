@@ -32,6 +32,13 @@ public class Game
 
 	public List<string> battleMsgList = new List<string>();
 
+	public WSPlayerInfo _wsPlayerInfo = new WSPlayerInfo();
+	public List<ChargeItem> chargeList = new List<ChargeItem>();
+	public List<GoodsInfo> goods = new List<GoodsInfo>();
+	public List<sProt5400> ChatList = new List<sProt5400>();
+	public event OnEventWithNoArgs updateChatEvent;
+	public AudioSource backMusic;
+
 	public static Game getGame()
 	{
 		if (_game == null)
@@ -172,6 +179,33 @@ public class Game
 				return hasHim;
 		}
 		return false;
+	}
+
+	public ChargeItem GetChargeItem(string chargeId)
+	{
+		return chargeList.Find(c => c._chargeId == chargeId);
+	}
+
+	public GoodsInfo getGoodsInfo(int goodsId)
+	{
+		return goods.Find(g => g._goodsId == goodsId);
+	}
+
+	public void AddChat(sProt5400 chat)
+	{
+		ChatList.Add(chat);
+		if (updateChatEvent != null)
+			updateChatEvent();
+	}
+
+	public void backMusicPlay(bool play)
+	{
+		if (backMusic == null)
+			return;
+		if (play)
+			backMusic.Play();
+		else
+			backMusic.Pause();
 	}
 
 	public void AddBattleMsg(string attacker, string target, string action)

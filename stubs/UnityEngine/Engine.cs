@@ -17,8 +17,11 @@ namespace UnityEngine
 		internal static readonly HashSet<Tuple<Collider, Collider>> ignoredPairs = new HashSet<Tuple<Collider, Collider>>();
 		static readonly Dictionary<string, MethodInfo[]> methods = new Dictionary<string, MethodInfo[]>();
 
+		// Unloads the scene as the engine does (OnDisable and OnDestroy), then empties time, input and assets.
 		public static void Reset()
 		{
+			foreach (GameObject go in SceneObjects())
+				if (go.transform.parent == null) DestroyNow(go);
 			scene.Clear();
 			pendingDestroys.Clear();
 			overlaps.Clear();

@@ -1,0 +1,2 @@
+// What a prompt's button does.
+public delegate void ButtonEventDelegate();

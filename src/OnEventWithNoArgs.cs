@@ -1,0 +1,2 @@
+// A handler that takes nothing.
+public delegate void OnEventWithNoArgs();

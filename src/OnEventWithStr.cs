@@ -1,0 +1,2 @@
+// A handler that takes a string.
+public delegate void OnEventWithStr(string str);

@@ -1,0 +1,5 @@
+// An item the player holds.
+public class WSItemInfo
+{
+	public int _itemId;
+}
