@@ -1,5 +1,9 @@
 using UnityEngine;
+using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
+using System.Text.Json;
 
 // The game's one shared state: what the server sent, the player, the battle screen, the skills and their
 // cool-downs, the messages, and the screen's measures.
@@ -16,14 +20,21 @@ public class Game
 	public long playid;
 	public int shipType;
 	public bool inGame;
+	public bool inTeam;
 	public DeviceType currentDevice;
 	public GameStateType gameState;
 	public GameGUI gameGUI;
 
 	public sProt5104 info5104;
 	public sProt5110 info5110;
+	public sProt5200 info5200;
+	public sProt5809 info5809;
+	public sProt5839 info5839;
 	public sProt5890 info5890;
+	public sProt5891 info5891;
+	public sProt5892 info5892;
 	public sProt5900 info5900;
+	public sProt6002 info6002;
 	public sProtEitorData infoEitorData = new sProtEitorData();
 
 	// Key frames of cool-down left per skill id, and the copy that a plan is worked out on.
@@ -31,6 +42,10 @@ public class Game
 	public Dictionary<int, int> tempSkillCDkey = new Dictionary<int, int>();
 
 	public List<string> battleMsgList = new List<string>();
+	public List<string> errorMsgList = new List<string>();
+
+	private JConnection _request;
+	private Dictionary<int, OnEventWithNoArgs> _delegates = new Dictionary<int, OnEventWithNoArgs>();
 
 	public WSPlayerInfo _wsPlayerInfo = new WSPlayerInfo();
 	public List<ChargeItem> chargeList = new List<ChargeItem>();
@@ -52,6 +67,89 @@ public class Game
 	/// <summary>
 	/// Half the screen's width and height in UI units.
 	/// </summary>
+	public JConnection getRequest()
+	{
+		if (_request == null)
+			_request = new GameObject("JConnection").AddComponent<JConnection>();
+		return _request;
+	}
+
+	public void setDelegate(int cmd, OnEventWithNoArgs callback)
+	{
+		OnEventWithNoArgs handlers;
+		_delegates.TryGetValue(cmd, out handlers);
+		_delegates[cmd] = handlers + callback;
+	}
+
+	public void cancelDelegate(int cmd, OnEventWithNoArgs callback)
+	{
+		OnEventWithNoArgs handlers;
+		if (_delegates.TryGetValue(cmd, out handlers))
+			_delegates[cmd] = handlers - callback;
+	}
+
+	/// <summary>
+	/// A message from the server: it fills info&lt;cmd&gt; (JSON key x into field _x), a chat goes to the chat
+	/// list, then the handlers set for that cmd run.
+	/// </summary>
+	public void OnMessage(string json)
+	{
+		JsonElement message = JsonDocument.Parse(json).RootElement;
+		JsonElement cmdValue;
+		if (!message.TryGetProperty("cmd", out cmdValue))
+			return;
+		int cmd = cmdValue.GetInt32();
+		FieldInfo info = GetType().GetField("info" + cmd);
+		if (info != null)
+			info.SetValue(this, Fill(info.FieldType, message));
+		if (cmd == 5400)
+			AddChat((sProt5400)Fill(typeof(sProt5400), message));
+		OnEventWithNoArgs handlers;
+		if (_delegates.TryGetValue(cmd, out handlers) && handlers != null)
+			handlers();
+	}
+
+	private static object Fill(Type type, JsonElement value)
+	{
+		if (value.ValueKind == JsonValueKind.Null)
+			return null;
+		if (type == typeof(string))
+			return value.ValueKind == JsonValueKind.String ? value.GetString() : value.GetRawText();
+		if (type == typeof(bool))
+			return value.GetBoolean();
+		if (type.IsEnum)
+			return Enum.ToObject(type, value.GetInt32());
+		if (type.IsPrimitive)
+			return Convert.ChangeType(value.GetDouble(), type);
+		if (type.IsGenericType)
+		{
+			IList list = (IList)Activator.CreateInstance(type);
+			foreach (JsonElement element in value.EnumerateArray())
+				list.Add(Fill(type.GetGenericArguments()[0], element));
+			return list;
+		}
+		object filled = Activator.CreateInstance(type);
+		foreach (JsonProperty property in value.EnumerateObject())
+		{
+			FieldInfo field = type.GetField("_" + property.Name) ?? type.GetField(property.Name);
+			if (field != null && field.FieldType == typeof(ArrayList))
+				field.SetValue(filled, FillArrayList(type, property.Value));
+			else if (field != null)
+				field.SetValue(filled, Fill(field.FieldType, property.Value));
+		}
+		return filled;
+	}
+
+	// An ArrayList of sProtN holds sProtNItem, as the sides of the match do.
+	private static ArrayList FillArrayList(Type owner, JsonElement value)
+	{
+		Type item = Type.GetType(owner.Name + "Item");
+		ArrayList list = new ArrayList();
+		foreach (JsonElement element in value.EnumerateArray())
+			list.Add(Fill(item, element));
+		return list;
+	}
+
 	public static Vector2 ScreenSize()
 	{
 		return new Vector2(UIHeight / 2 * Screen.width / Screen.height, UIHeight / 2);
@@ -206,6 +304,11 @@ public class Game
 			backMusic.Play();
 		else
 			backMusic.Pause();
+	}
+
+	public void AddErrorMessage(string message)
+	{
+		errorMsgList.Add(message);
 	}
 
 	public void AddBattleMsg(string attacker, string target, string action)

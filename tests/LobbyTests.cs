@@ -21,36 +21,14 @@ public class LobbyTests
 		};
 	}
 
-	static UILabel Label(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go.AddComponent<UILabel>();
-	}
-
-	// A button that sends functionName to target when clicked, as a prefab wires it.
-	static GameObject Button(GameObject target, string functionName)
-	{
-		GameObject button = new GameObject(functionName);
-		button.transform.parent = target.transform;
-		UIButtonMessage message = button.AddComponent<UIButtonMessage>();
-		message.target = target;
-		message.functionName = functionName;
-		return button;
-	}
-
-	static void Click(GameObject button) { button.SendMessage("OnClick"); }
-
-	static T[] All<T>() where T : Component { return (T[])Object.FindObjectsOfType(typeof(T)); }
-
 	static ChargeView TopUp()
 	{
 		GameObject cell = new GameObject("ChargeCell");
 		ChargeCell charge = cell.AddComponent<ChargeCell>();
-		charge.diamondLabel = Label(cell, "Diamonds");
-		charge.priceLabel = Label(cell, "Price");
-		charge.percentLabel = Label(cell, "Percent");
-		charge.promotionsLabel = Label(cell, "Promotions");
+		charge.diamondLabel = Host.Label(cell, "Diamonds");
+		charge.priceLabel = Host.Label(cell, "Price");
+		charge.percentLabel = Host.Label(cell, "Percent");
+		charge.promotionsLabel = Host.Label(cell, "Promotions");
 		charge.icon = new GameObject("Icon").AddComponent<UISprite>();
 		charge.icon.transform.parent = cell.transform;
 		charge.buyButton = new GameObject("Buy");
@@ -58,9 +36,9 @@ public class LobbyTests
 		Resources.Put("UI/TableViewCells/ChargeCell", cell);
 		GameObject choose = new GameObject("PayChoose");
 		PayChoose payChoose = choose.AddComponent<PayChoose>();
-		payChoose._SZF = Button(choose, "selectSZF");
-		Button(choose, "selectZFB");
-		Button(choose, "close");
+		payChoose._SZF = Host.Button(choose, "selectSZF");
+		Host.Button(choose, "selectZFB");
+		Host.Button(choose, "close");
 		Resources.Put("UI/Pay/PayChoose", choose);
 
 		GameObject view = new GameObject("ChargeView");
@@ -78,8 +56,8 @@ public class LobbyTests
 		table.transform.parent = panel.transform;
 		charges.chargeTable.table = table.AddComponent<UITable>();
 		new GameObject("ScrollBar").AddComponent<UIScrollBar>().transform.parent = tableView.transform;
-		charges.dimondNum = Label(view, "Diamonds");
-		charges._waiting = Label(view, "Waiting");
+		charges.dimondNum = Host.Label(view, "Diamonds");
+		charges._waiting = Host.Label(view, "Waiting");
 		view.SetActive(true);
 		return charges;
 	}
@@ -101,8 +79,8 @@ public class LobbyTests
 		Assert.False(charges._waiting.gameObject.active);
 		Assert.Equal("123", charges.dimondNum.text);
 
-		Click(best.buyButton);
-		Assert.Equal("c2", Assert.Single(All<PayChoose>())._chargeId);
+		Host.Click(best.buyButton);
+		Assert.Equal("c2", Assert.Single(Host.All<PayChoose>())._chargeId);
 	}
 
 	[Fact]
@@ -146,57 +124,57 @@ public class LobbyTests
 		ChargeView charges = TopUp();
 		GameObject form = new GameObject("PaySZF");
 		PaySZF szf = form.AddComponent<PaySZF>();
-		szf.paymentText = Label(form, "Text");
+		szf.paymentText = Host.Label(form, "Text");
 		szf.cardId = new GameObject("Card").AddComponent<UIInput>();
 		szf.cardPassword = new GameObject("Password").AddComponent<UIInput>();
-		Button(form, "buy");
-		Button(form, "close");
+		Host.Button(form, "buy");
+		Host.Button(form, "close");
 		Resources.Put("UI/Pay/PaySZF", form);
 
 		lobby.BuyProduct(Game.getGame().chargeList[1]);
-		Click(GameObject.Find("selectZFB"));
+		Host.Click(GameObject.Find("selectZFB"));
 		Engine.Step(0.02f);
-		Assert.Empty(All<PayChoose>());
-		WSMessageBox box = Assert.Single(All<WSMessageBox>());
+		Assert.Empty(Host.All<PayChoose>());
+		WSMessageBox box = Assert.Single(Host.All<WSMessageBox>());
 		Assert.Equal("The operation failed.", box.messageLabel.text);
-		Click(box.buttons[0]);
+		Host.Click(box.buttons[0]);
 		Engine.Step(0.02f);
-		Assert.Empty(All<WSMessageBox>());
+		Assert.Empty(Host.All<WSMessageBox>());
 
 		lobby.BuyProduct(Game.getGame().chargeList[1]);
-		Click(GameObject.Find("selectSZF"));
+		Host.Click(GameObject.Find("selectSZF"));
 		Engine.Step(0.02f);
-		PaySZF card = Assert.Single(All<PaySZF>());
+		PaySZF card = Assert.Single(Host.All<PaySZF>());
 		Assert.Equal("Pay 25 yuan by card", card.paymentText.text);
 		string sent = null;
 		card.init(25f, s => sent = s, "c2");
 		card.cardPassword.text = "456";
-		Click(GameObject.Find("buy"));
+		Host.Click(GameObject.Find("buy"));
 		Engine.Step(0.02f);
 		Assert.Null(sent);
 		Assert.True(card);
 		card.cardId.text = "123";
-		Click(GameObject.Find("buy"));
+		Host.Click(GameObject.Find("buy"));
 		Engine.Step(0.02f);
 		Assert.Equal("123@456,c2", sent);
 		Assert.False(card);
 
 		Billing.AnswerPaid(true);
 		lobby.BuyProduct(Game.getGame().chargeList[0]);
-		Click(GameObject.Find("selectSZF"));
+		Host.Click(GameObject.Find("selectSZF"));
 		Engine.Step(0.02f);
-		card = Assert.Single(All<PaySZF>());
+		card = Assert.Single(Host.All<PaySZF>());
 		card.cardId.text = "1";
 		card.cardPassword.text = "2";
-		Click(GameObject.Find("buy"));
+		Host.Click(GameObject.Find("buy"));
 		Engine.Step(0.02f);
-		Assert.Equal("The operation succeeded.", Assert.Single(All<WSMessageBox>()).messageLabel.text);
+		Assert.Equal("The operation succeeded.", Assert.Single(Host.All<WSMessageBox>()).messageLabel.text);
 		Billing.AnswerPaid(false);
 
 		lobby.BuyProduct(Game.getGame().chargeList[0]);
-		Click(GameObject.Find("close"));
+		Host.Click(GameObject.Find("close"));
 		Engine.Step(0.02f);
-		Assert.Empty(All<PayChoose>());
+		Assert.Empty(Host.All<PayChoose>());
 	}
 
 	[Fact]
@@ -210,10 +188,10 @@ public class LobbyTests
 		Assert.Equal(9, buttons.Count);
 		Assert.Equal(new[] { "Help", "Feedback", "Tutorial", "Squad Rank", "Rank", "Shop", "Squad", "Depot", null },
 			buttons.ConvertAll(b => b.GetComponent<UILabel>().text).ToArray());
-		Click(buttons[5]);
+		Host.Click(buttons[5]);
 		Assert.Equal(DragPanelFunction.Shop, lobby.openFunction);
 		Assert.Equal("UI/Lobby/Shop(Clone)", lobby.openPanel.name);
-		Click(buttons[8]);
+		Host.Click(buttons[8]);
 		Assert.Equal(DragPanelFunction.None, lobby.openFunction);
 		Assert.Null(lobby.openPanel);
 	}
@@ -225,15 +203,15 @@ public class LobbyTests
 		UserShipNumPrompt prompt = host.AddComponent<UserShipNumPrompt>();
 		prompt._leftButton = new GameObject("Left");
 		prompt._rightButton = new GameObject("Right");
-		prompt._leftButStr = Label(host, "LeftText");
-		prompt._rightButStr = Label(host, "RightText");
-		prompt._label = Label(host, "Message");
+		prompt._leftButStr = Host.Label(host, "LeftText");
+		prompt._rightButStr = Host.Label(host, "RightText");
+		prompt._label = Host.Label(host, "Message");
 		int left = 0;
 		prompt.Init("Yes", () => left++, "No", null, "Take four ships?");
 		Assert.Equal("Take four ships?", prompt._label.text);
 		Assert.Equal("No", prompt._rightButStr.text);
-		Click(prompt._leftButton);
-		Click(prompt._rightButton);
+		Host.Click(prompt._leftButton);
+		Host.Click(prompt._rightButton);
 		Assert.Equal(1, left);
 	}
 
@@ -243,7 +221,7 @@ public class LobbyTests
 		GameObject host = new GameObject("ChatMini");
 		host.SetActive(false);
 		ChatMiniView chat = host.AddComponent<ChatMiniView>();
-		chat._lbChat = Label(host, "Chat");
+		chat._lbChat = Host.Label(host, "Chat");
 		TweenPosition roll = chat._lbChat.gameObject.AddComponent<TweenPosition>();
 		roll.duration = 0.2f;
 		roll.eventReceiver = host;

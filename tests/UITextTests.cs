@@ -25,19 +25,12 @@ public class UITextTests
 		return cam;
 	}
 
-	static UILabel Label(string name, GameObject parent)
-	{
-		GameObject go = new GameObject(name);
-		if (parent != null) go.transform.parent = parent.transform;
-		return go.AddComponent<UILabel>();
-	}
-
 	[Fact]
 	public void DamageTextJumpsOverTheShipFadesAndGoes()
 	{
 		TopCamera();
 		JumpText text = new GameObject("JumpText").AddComponent<JumpText>();
-		text.showLabel = Label("Label", text.gameObject);
+		text.showLabel = Host.Label(text.gameObject, "Label");
 		text.tweenC = text.showLabel.gameObject.AddComponent<TweenColor>();
 		TweenPosition jump = text.showLabel.gameObject.AddComponent<TweenPosition>();
 		jump.eventReceiver = text.gameObject;
@@ -59,7 +52,7 @@ public class UITextTests
 		Assert.False(text);
 
 		JumpText heal = new GameObject("Heal").AddComponent<JumpText>();
-		heal.showLabel = Label("HealLabel", heal.gameObject);
+		heal.showLabel = Host.Label(heal.gameObject, "HealLabel");
 		heal.tweenC = heal.showLabel.gameObject.AddComponent<TweenColor>();
 		heal.showLabel.gameObject.AddComponent<TweenPosition>().eventReceiver = heal.gameObject;
 		heal.showLabel.gameObject.AddComponent<TweenPosition>();
@@ -90,8 +83,8 @@ public class UITextTests
 	{
 		Receiver receiver = new GameObject("Receiver").AddComponent<Receiver>();
 		AniTextController ani = new GameObject("Number").AddComponent<AniTextController>();
-		ani.labelUp = Label("Up", ani.gameObject);
-		ani.labelDown = Label("Down", ani.gameObject);
+		ani.labelUp = Host.Label(ani.gameObject, "Up");
+		ani.labelDown = Host.Label(ani.gameObject, "Down");
 		ani.AniBegin(receiver.gameObject, 7, 1f, 10f);
 		Assert.Equal("7", ani.labelUp.text);
 		Assert.Equal("8", ani.labelDown.text);
@@ -125,9 +118,9 @@ public class UITextTests
 		ani.target_L = left;
 		ani.target_R = right;
 		ani.target_Up = up;
-		ani.label_L = Label("L", null);
-		ani.label_R = Label("R", null);
-		ani.label_Up = Label("U", null);
+		ani.label_L = Host.Label(null, "L");
+		ani.label_R = Host.Label(null, "R");
+		ani.label_Up = Host.Label(null, "U");
 		ani.callbackTarget = receiver.gameObject;
 		ani.AniMoveCenterOffset = 0.5f;
 		ani.AniMoveUpOffset = 0.3f;

@@ -1,5 +1,6 @@
-// Stand-in for NGUI's UIButtonMessage (the NGUI library is not to be had here): on the button's OnClick it sends
-// functionName to the target (itself when none), with the button's object.
+// Stand-in for NGUI's UIButtonMessage (the NGUI library is not to be had here): on the button's OnClick, or its
+// OnPress as pressed or released, it sends functionName to the target (itself when none), with the button's
+// object.
 using UnityEngine;
 
 public class UIButtonMessage : MonoBehaviour
@@ -12,7 +13,17 @@ public class UIButtonMessage : MonoBehaviour
 
 	void OnClick()
 	{
-		if (trigger != Trigger.OnClick || string.IsNullOrEmpty(functionName)) return;
+		if (trigger == Trigger.OnClick) Send();
+	}
+
+	void OnPress(bool isPressed)
+	{
+		if (trigger == (isPressed ? Trigger.OnPress : Trigger.OnRelease)) Send();
+	}
+
+	void Send()
+	{
+		if (string.IsNullOrEmpty(functionName)) return;
 		(target != null ? target : gameObject).SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
 	}
 }

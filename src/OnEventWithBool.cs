@@ -1,0 +1,2 @@
+// A handler that takes a bool.
+public delegate void OnEventWithBool(bool b);
