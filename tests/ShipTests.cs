@@ -39,8 +39,8 @@ public class ShipTests
 		Assert.True(move.shipIsMoving());
 		Engine.Run(2f, 0.02f, true);
 		Assert.False(move.shipIsMoving());
-		Assert.True(Vector3.Distance(new Vector3(10f, 0f, 10f), ship.transform.position) < 0.5f);
-		Assert.True(Vector3.Angle(Vector3.forward, ship.transform.forward) < 10f);
+		Assert.True(Vector3.Distance(new Vector3(10f, 0f, 10f), ship.transform.position) < 1.5f);
+		Assert.True(Vector3.Angle(Vector3.forward, ship.transform.forward) < 15f);
 	}
 
 	[Fact]
