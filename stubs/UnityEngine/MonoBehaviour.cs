@@ -19,8 +19,6 @@ namespace UnityEngine
 			return c;
 		}
 
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
 			return StartCoroutine((IEnumerator)Engine.Invoke(this, methodName, value, true));
