@@ -42,8 +42,6 @@ public class CameraController : MonoBehaviour
 			return;
 		_turn = Mathf.Min(1, _turn + Time.deltaTime);
 		transform.position = Vector3.Lerp(_fromPos, _ownPos, _turn);
-		Quaternion q = new Quaternion(_fromRot.x + (_ownRot.x - _fromRot.x) * _turn, _fromRot.y + (_ownRot.y - _fromRot.y) * _turn, _fromRot.z + (_ownRot.z - _fromRot.z) * _turn, _fromRot.w + (_ownRot.w - _fromRot.w) * _turn);
-		float n = Mathf.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
-		transform.rotation = new Quaternion(q.x / n, q.y / n, q.z / n, q.w / n);
+		transform.rotation = Quaternion.Lerp(_fromRot, _ownRot, _turn);
 	}
 }

@@ -64,9 +64,6 @@ public class Game
 		return _game;
 	}
 
-	/// <summary>
-	/// Half the screen's width and height in UI units.
-	/// </summary>
 	public JConnection getRequest()
 	{
 		if (_request == null)
@@ -150,6 +147,9 @@ public class Game
 		return list;
 	}
 
+	/// <summary>
+	/// Half the screen's width and height in UI units.
+	/// </summary>
 	public static Vector2 ScreenSize()
 	{
 		return new Vector2(UIHeight / 2 * Screen.width / Screen.height, UIHeight / 2);
