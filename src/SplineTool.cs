@@ -51,17 +51,10 @@ public class SplineTool : MonoBehaviour
 		SetNodes(nodes);
 	}
 
+	// Nodes set from code are not a node moved by hand: SceneChanged and SceneChangedMouseUp stay as they are.
 	private void SetNodes(List<Vector3> nodes)
 	{
-		bool moved = nodes.Count != _nodes.Count;
-		for (int i = 0; !moved && i < nodes.Count; i++)
-			moved = nodes[i] != _nodes[i];
 		_nodes = nodes;
-		if (moved)
-		{
-			_sceneChanged = true;
-			_sceneChangedMouseUp = true;
-		}
 		Draw();
 	}
 

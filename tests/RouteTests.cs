@@ -10,6 +10,16 @@ public class RouteTests
 	FrameManager frames;
 	ShipController ship;
 	GameGUI gameGUI;
+	Camera cam;
+
+	// The battle's part that is not in these scripts: it calls drawLine in every frame, and the map editor polls
+	// the mouse there.
+	public class LineDrawer : MonoBehaviour
+	{
+		public DrawLineComponent line;
+
+		void Update() { line.drawLine(true); }
+	}
 
 	public RouteTests()
 	{
@@ -38,7 +48,7 @@ public class RouteTests
 		gameGUI = gui.AddComponent<GameGUI>();
 		gameGUI.submitButtonTween = new GameObject("Submit").AddComponent<TweenScale>();
 		gameGUI.submitButtonTween.enabled = false;
-		Camera cam = new GameObject("OpCam").AddComponent<Camera>();
+		cam = new GameObject("OpCam").AddComponent<Camera>();
 		cam.transform.position = new Vector3(0f, 50f, 0f);
 		cam.transform.rotation = Quaternion.Euler(90f, 0f, 0f);
 		gameGUI.setOpCam(cam);
@@ -141,6 +151,14 @@ public class RouteTests
 		Assert.Empty(leader._path);
 	}
 
+	// A click into a text field, then keys typed in the next frame.
+	static void Type(float x, float y, string keys)
+	{
+		Host.Click(x, y);
+		Input.inputString = keys;
+		Engine.Step(0.02f);
+	}
+
 	[Fact]
 	public void TheMapEditorDrawsSavesLoadsAndDeletesLinesAndPlacesShips()
 	{
@@ -149,6 +167,7 @@ public class RouteTests
 		{
 			BuildScene(true);
 			Resources.Put("Ships/WarShip/WarshipEitor", new GameObject("Warship"));
+			new GameObject("Battle").AddComponent<LineDrawer>().line = line;
 			Engine.Step(0.02f);
 			Host.Click(925f, 200f);
 			Engine.Step(0.02f);
@@ -161,19 +180,46 @@ public class RouteTests
 			Assert.Equal(0, first._id);
 			Assert.Contains("\"_eitorLines\"", System.IO.File.ReadAllText(EitorData.path));
 
-			Host.Click(925f, 200f);
+			// AllCanel puts the control point back at the ship; a mouse drag from it draws a line that stays as drawn.
+			Host.Click(895f, 290f);
+			cam.transform.position = new Vector3(34f, 50f, 322f);
+			Input.mousePosition = new Vector3(512f, 384f, 0f);
+			Input.SetMouseButton(0, true);
+			for (float x = 512f; x <= 884f; x += 12f)
+			{
+				Input.mousePosition = new Vector3(x, 384f, 0f);
+				Engine.Step(0.02f);
+			}
+			Input.SetMouseButton(0, false);
+			Engine.Step(0.02f);
+			int drawn = frames.keyFrameCount();
+			Vector3 end = line.controlPoint.transform.position;
+			Assert.True(drawn > 1 && drawn != first._KeyframeList.Count, drawn + " key frames");
+			Engine.Run(0.6f, 0.02f, false);
+			Assert.Equal(drawn, frames.keyFrameCount());
+			Assert.Equal(end, line.controlPoint.transform.position);
+			// Cancel drops the current line, then the last key frame.
 			line.doCancel();
+			line.doCancel();
+			Assert.Equal(drawn - 1, frames.keyFrameCount());
 			Host.Click(990f, 380f);
 			Assert.Equal(2, lines.Count);
 			Assert.Equal(1, lines[1]._id);
-			Assert.Equal(first._KeyframeList.Count - 1, lines[1]._KeyframeList.Count);
+			int second = lines[1]._KeyframeList.Count;
+			Assert.Equal(drawn - 1, second);
 
+			// The line Id field: "0" and a typed 1 load line 1; a backspace, a letter and a 0 load line 0.
+			Type(890f, 335f, "1");
+			Host.Click(990f, 335f);
+			Assert.Equal(second, frames.keyFrameCount());
+			Type(890f, 335f, "\bx0");
 			Host.Click(990f, 335f);
 			Assert.Equal(first._KeyframeList.Count, frames.keyFrameCount());
+
 			Host.Click(990f, 430f);
 			Assert.Equal(1, Assert.Single(lines)._id);
 			Host.Click(990f, 335f);
-			Assert.Equal(lines[0]._KeyframeList.Count, frames.keyFrameCount());
+			Assert.Equal(second, frames.keyFrameCount());
 
 			Host.Click(70f, 220f);
 			Host.Click(70f, 220f);

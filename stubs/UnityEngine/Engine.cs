@@ -28,6 +28,7 @@ namespace UnityEngine
 			ignoredPairs.Clear();
 			Time.Reset();
 			Input.Reset();
+			GUI.keyboard = null;
 			Resources.assets.Clear();
 			Application.loadedLevelName = null;
 		}
@@ -60,10 +61,12 @@ namespace UnityEngine
 				if (Live(b, false)) b.StepCoroutines();
 			foreach (MonoBehaviour b in Behaviours(true))
 				if (Live(b, true) && b.started) Call(b, "LateUpdate");
+			GUI.BeginFrame();
 			foreach (MonoBehaviour b in Behaviours(true))
 			{
 				if (!Live(b, true) || !b.started) continue;
 				GUILayout.BeginArea();
+				GUI.changed = false;
 				Call(b, "OnGUI");
 			}
 			foreach (KeyValuePair<Object, float> d in pendingDestroys.ToArray())
