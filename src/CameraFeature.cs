@@ -1,7 +1,8 @@
 using UnityEngine;
 
 // The feature camera: made ready at a point, it follows its target between Begin and End, then hands back
-// to the CameraSwitcher.
+// to the CameraSwitcher. Its callers turn it on with the switcher before Begin, while the camera that was showing
+// is still on, so that the switcher records that one.
 public class CameraFeature : MonoBehaviour
 {
 	public bool _isCameraFeature;
@@ -23,7 +24,6 @@ public class CameraFeature : MonoBehaviour
 	{
 		_target = target;
 		_isCameraFeature = true;
-		Switcher().SetFeatureCam(true);
 	}
 
 	public void CameraFeatureEnd()

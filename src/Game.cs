@@ -148,11 +148,11 @@ public class Game
 	}
 
 	/// <summary>
-	/// Half the screen's width and height in UI units.
+	/// The screen's width and height in UI units.
 	/// </summary>
 	public static Vector2 ScreenSize()
 	{
-		return new Vector2(UIHeight / 2 * Screen.width / Screen.height, UIHeight / 2);
+		return new Vector2(UIHeight * Screen.width / Screen.height, UIHeight);
 	}
 
 	public static string GetSpriteName(string name)
@@ -174,7 +174,7 @@ public class Game
 	public Vector3 recountScreen(Vector3 screenPos)
 	{
 		Vector2 size = ScreenSize();
-		return new Vector3((screenPos.x / Screen.width * 2 - 1) * size.x, (screenPos.y / Screen.height * 2 - 1) * size.y, 0);
+		return new Vector3((screenPos.x / Screen.width - 0.5f) * size.x, (screenPos.y / Screen.height - 0.5f) * size.y, 0);
 	}
 
 	public Transform getOpCamT()

@@ -60,26 +60,26 @@ public class JumpText : MonoBehaviour {
 
 		Transform tt = Game.getGame().getOpCamT();
         Vector3 tempv = Vector3.up;
-        // The jump height is 0.8 times the camera's distance below 200, or below 150 for cameras
-        // tilted less than 85 degrees. A camera at y 100 looking straight down gives 80.
-        if (tt.rotation.eulerAngles.x >= 85)
-        {
-            tempv = Vector3.up * (200 - tt.position.y) * 0.8f;
-        }
-        else
-        {
-            tempv = Vector3.up * (150 - tt.position.y) * 0.8f;
-        }
-
-        tweenP.to = tempv;  //设置跳的位移
 
 		if(tt != null)
 		{
+			// The jump height is 0.8 times the camera's distance below 200, or below 150 for cameras
+			// tilted less than 85 degrees. A camera at y 100 looking straight down gives 80.
+			if (tt.rotation.eulerAngles.x >= 85)
+			{
+				tempv = Vector3.up * (200 - tt.position.y) * 0.8f;
+			}
+			else
+			{
+				tempv = Vector3.up * (150 - tt.position.y) * 0.8f;
+			}
+
 			//计算动态文本的位置（永远在可视范围内）
 			Vector3 pos = tt.camera.WorldToScreenPoint(position);  //坐标转化，把现实中的坐标转为G3D中的
 			Vector3 pos_v = Game.getGame().recountScreen(pos);//修正
 			myTransform.localPosition = new Vector3(pos_v.x, pos_v.y, 0);//注意现实环境的坐标和游戏中坐标不一样
 		}
+        tweenP.to = tempv;  //设置跳的位移
 		showLabel.text = text;//传递跳的字符串
 		showLabel.color = col;//显示的颜色
 		tweenP.Play(true);  //开始运动

@@ -46,7 +46,9 @@ public class CameraTests
 		Assert.Same(main, gameGUI.opCam);
 		Assert.True(!info.sky.active && info.fastSea.active);
 
+		// A shot with the feature camera: its caller turns the feature camera on, then Begin follows the shell.
 		GameObject shell = new GameObject("Shell");
+		switcher.SetFeatureCam(true);
 		switcher.cam_FeatureCtrl.CameraFeatureBegin(shell.transform);
 		Assert.True(feature.enabled && !main.enabled && !angled.enabled);
 		Assert.Same(feature, gameGUI.opCam);

@@ -129,8 +129,8 @@ public class EffectsTests
 			GameObject root = new GameObject("UIRoot");
 			root.AddComponent<AutoSetUIScale>();
 			Engine.Step(0.02f);
-			Assert.Equal(new Vector3(384f * 1920f / 1080f, 384f, 1f), bgUI.transform.localScale);
-			Assert.Equal(new Vector3(-384f * 1920f / 1080f + 58f, -143f, 0f), girl.transform.localPosition);
+			Assert.Equal(new Vector3(768f * 1920f / 1080f, 768f, 1f), bgUI.transform.localScale);
+			Assert.Equal(new Vector3(-768f * 1920f / 1080f + 58f, -143f, 0f), girl.transform.localPosition);
 			Assert.Equal(Vector3.one * 1.25f, root.transform.localScale);
 			Screen.dpi = 132f;
 			root.SetActive(false);

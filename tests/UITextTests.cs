@@ -28,7 +28,7 @@ public class UITextTests
 	[Fact]
 	public void DamageTextJumpsOverTheShipFadesAndGoes()
 	{
-		TopCamera();
+		Camera cam = TopCamera();
 		JumpText text = new GameObject("JumpText").AddComponent<JumpText>();
 		text.showLabel = Host.Label(text.gameObject, "Label");
 		text.tweenC = text.showLabel.gameObject.AddComponent<TweenColor>();
@@ -51,13 +51,17 @@ public class UITextTests
 		Engine.Run(3f, 0.05f, false);
 		Assert.False(text);
 
+		// With no operating camera the text shows unplaced.
+		Object.Destroy(cam.gameObject);
+		Engine.Step(0.02f);
 		JumpText heal = new GameObject("Heal").AddComponent<JumpText>();
 		heal.showLabel = Host.Label(heal.gameObject, "HealLabel");
 		heal.tweenC = heal.showLabel.gameObject.AddComponent<TweenColor>();
 		heal.showLabel.gameObject.AddComponent<TweenPosition>().eventReceiver = heal.gameObject;
 		heal.showLabel.gameObject.AddComponent<TweenPosition>();
-		heal.ShowHitText(new HitTypeInfo { _isBaoJi = true, _value = 9 }, Vector3.zero);
+		heal.ShowHitText(new HitTypeInfo { _isBaoJi = true, _value = 9 }, new Vector3(10f, 0f, 0f));
 		Assert.Equal("Crit!! -9", heal.showLabel.text);
+		Assert.Equal(Vector3.zero, heal.transform.localPosition);
 	}
 
 	[Fact]
