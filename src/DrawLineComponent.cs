@@ -1217,12 +1217,12 @@ public class DrawLineComponent : OperateComponent
 
 		_fingerTracking = false;
 
-		if (!_canMove) return;
-
 		isMoveing = false;
 		
 		_fingerIndex = -1;
 		
+		if (!_canMove) return;
+
 		ready = false;
 
 		isOn = false;

@@ -77,6 +77,7 @@ public class NotificationView : MonoBehaviour,OWTableViewDelegate
 				ni.cancelStr = "No";
 				ni.sureStr = "Yes";			
 				ni.teamId = info5809._teamId;
+				ni.playerId = info5809._playerId;
 				addANotify(ni);
 			}
 		}
@@ -105,6 +106,7 @@ public class NotificationView : MonoBehaviour,OWTableViewDelegate
 				ni.cancelStr = "No";
 				ni.sureStr = "Yes";				
 				ni.teamId = info5839._teamId;
+				ni.playerId = info5839._playerId;
 				addANotify(ni);
 			}
 		}
@@ -263,6 +265,7 @@ public class NotificationView : MonoBehaviour,OWTableViewDelegate
 	#region for NotifyCell event
 	void cellAgreeInviting(int index, bool isPra)
 	{
+		NotifyItem ni = notifys[index];
 		handleCellNotify(index, isPra);
 
 		// The notice is removed before the team check, so an invite accepted while in a team is
@@ -275,24 +278,25 @@ public class NotificationView : MonoBehaviour,OWTableViewDelegate
 
 		if (!isPra)
 		{
-			send5808(1);
+			send5808(ni, 1);
 		}
 		else
 		{
-			send5836(1);
+			send5836(ni, 1);
 		}
 	}
 	
 	void cellRefuseInviting(int index, bool isPra)
 	{
+		NotifyItem ni = notifys[index];
 		handleCellNotify(index, isPra);
 		if (!isPra)
 		{
-			send5808(0);
+			send5808(ni, 0);
 		}
 		else
 		{
-			send5836(0);
+			send5836(ni, 0);
 		}
 	}
 	#endregion
@@ -300,6 +304,7 @@ public class NotificationView : MonoBehaviour,OWTableViewDelegate
 	#region for NotifyView event
 	void viewAgreeInviting(int id, bool isPra)
 	{
+		NotifyItem ni = notifyViews.Find(nv => nv.getNotifyItem().id == id).getNotifyItem();
 		handleViewNotify(id, isPra);
 
 		if (Game.getGame().inTeam)
@@ -310,24 +315,25 @@ public class NotificationView : MonoBehaviour,OWTableViewDelegate
 
 		if (!isPra)
 		{
-			send5808(1);
+			send5808(ni, 1);
 		}
 		else
 		{
-			send5836(1);
+			send5836(ni, 1);
 		}
 	}
 	
 	void viewRefuseInviting(int id, bool isPra)
 	{
+		NotifyItem ni = notifyViews.Find(nv => nv.getNotifyItem().id == id).getNotifyItem();
 		handleViewNotify(id, isPra);
 		if (!isPra)
 		{
-			send5808(0);
+			send5808(ni, 0);
 		}
 		else
 		{
-			send5836(0);
+			send5836(ni, 0);
 		}
 	}
 	#endregion
@@ -353,28 +359,28 @@ public class NotificationView : MonoBehaviour,OWTableViewDelegate
 	}
 	
 	/// <summary>
-	/// Both fields come from the last 5809 invite received, not from the notice that was answered.
+	/// Both fields come from the notice that was answered.
 	/// </summary>
-	private void send5808(int sure)
+	private void send5808(NotifyItem ni, int sure)
 	{
 		JSONObject json5808 = new JSONObject();
 		json5808.AddField("cmd", 5808);
-		json5808.AddField("playerId", Game.getGame().info5809._playerId);
-		json5808.AddField("teamId", Game.getGame().info5809._teamId);
+		json5808.AddField("playerId", ni.playerId);
+		json5808.AddField("teamId", ni.teamId);
 		json5808.AddField("sure", sure);
 		Game.getGame().setDelegate(5812, callBack5812);
 		Game.getGame().getRequest().SendGet(json5808, null);
 	}
 	
 	/// <summary>
-	/// The room id sent is the team id of the last 5839 invite.
+	/// The room id sent is the team id of the practise invite that was answered.
 	/// </summary>
-	private void send5836(int sure)
+	private void send5836(NotifyItem ni, int sure)
 	{
 		JSONObject json5836 = new JSONObject();
 		json5836.AddField("cmd", 5836);
-		json5836.AddField("playerId", Game.getGame().info5839._playerId);
-		json5836.AddField("roomId", Game.getGame().info5839._teamId);
+		json5836.AddField("playerId", ni.playerId);
+		json5836.AddField("roomId", ni.teamId);
 		json5836.AddField("sure", sure);
 		Game.getGame().setDelegate(5840, callBack5840);
 		Game.getGame().getRequest().SendGet(json5836, null);

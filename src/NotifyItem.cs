@@ -14,4 +14,5 @@ public class NotifyItem
 	public string cancelStr;
 	public string sureStr;
 	public int teamId;
+	public long playerId;
 }

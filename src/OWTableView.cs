@@ -131,9 +131,9 @@ public class OWTableView : MonoBehaviour
 	
 	private void OnReposition()
 	{
-		// A value of -1 means nothing is pending; the scroll is applied only if the content is
-		// taller than the panel.
-		if (scrollValue > 0 && dragPanel.shouldMoveVertically)
+		// A value of -1 means nothing is pending; with a drag panel, the scroll is applied only if
+		// the content is taller than the panel.
+		if (scrollValue > 0 && (dragPanel == null || dragPanel.shouldMoveVertically))
 		{
 			_scrollBar.scrollValue = scrollValue;
 			scrollValue = -1;

@@ -64,9 +64,9 @@ public class ShipDiveFloatComponent : MonoBehaviour {
 	//1，2，3，4
 	public void setState(State st, bool animated){
 		// Spec colour is reset to white on every call; only deepDive sets it back to lv4Color
-		// below.
-		u_boat.renderer.material.SetColor("Spec Color", Color.white);
-		gun.material.SetColor("Spec Color", Color.white);
+		// below, on both paths.
+		u_boat.renderer.material.SetColor("_SpecColor", Color.white);
+		gun.material.SetColor("_SpecColor", Color.white);
 
 		if(animated){
 			int i = (int)(curShipCtl.shipState);
@@ -114,8 +114,8 @@ public class ShipDiveFloatComponent : MonoBehaviour {
 				else if(st == State.deepDive){
 					iTween.ColorTo (u_boat, iTween.Hash ("color", lv4Color, "time", 4f));
 					iTween.ColorTo (gun.gameObject, iTween.Hash ("color", lv4Color, "time", 4f));
-					u_boat.renderer.material.SetColor ("Spec Color", lv4Color);
-					gun.material.SetColor ("Spec Color", lv4Color);
+					u_boat.renderer.material.SetColor ("_SpecColor", lv4Color);
+					gun.material.SetColor ("_SpecColor", lv4Color);
 				}
 			}
 
@@ -202,6 +202,8 @@ public class ShipDiveFloatComponent : MonoBehaviour {
 				y = -6;
 				myTransform.localScale = new Vector3(0.5F,0.5F,0.5F);
 				c = lv4Color;
+				u_boat.renderer.material.SetColor("_SpecColor", lv4Color);
+				gun.material.SetColor("_SpecColor", lv4Color);
 			}
 			// Only y changes; x and z keep the ship's map position.
 			myTransform.position = new Vector3( myTransform.position.x, y, myTransform.position.z );

@@ -116,7 +116,7 @@ public class ShipFireComponent : MonoBehaviour
             {
                 cameraSwitcher.SetFeatureCam(true);
             }
-            if (cameraSwitcher.cam_FeatureCtrl != null) 
+            if (cameraSwitcher != null && cameraSwitcher.cam_FeatureCtrl != null) 
             {
                 _isCameraFeatrue = isCameraFeatrue;
                 _cameraFeature = cameraSwitcher.cam_FeatureCtrl;
@@ -186,7 +186,7 @@ public class ShipFireComponent : MonoBehaviour
         {
             Vector3 backDirect = -myTransform.forward.normalized * 20;
             // Depth charges drop 20 units behind the ship, at the shell height computed above.
-            p = pos + new Vector3(backDirect.x, p.y, backDirect.z);
+            p = new Vector3(pos.x + backDirect.x, p.y, pos.z + backDirect.z);
             string path = "Skills/DeepBomb/Deepbomb_75_" + bombEffect;
             missileRes = (GameObject)Resources.Load(path);
             newMissile = (GameObject)Instantiate(missileRes, p, Quaternion.identity);
@@ -198,7 +198,7 @@ public class ShipFireComponent : MonoBehaviour
         else if (bombKind == 15)
         {
             Vector3 backDirect = -myTransform.forward.normalized * 20;
-            p = pos + new Vector3(backDirect.x, p.y, backDirect.z);
+            p = new Vector3(pos.x + backDirect.x, p.y, pos.z + backDirect.z);
             string path = "Skills/DeepBomb/Deepbomb_150_" + bombEffect;
             missileRes = (GameObject)Resources.Load(path);
             newMissile = (GameObject)Instantiate(missileRes, p, Quaternion.identity);

@@ -309,13 +309,14 @@ public class ShipHealth : MonoBehaviour
     }
 
     float timer =0;
+    float timerStart = 0;
 
     void Update()
     {
         timer += CTimer.getDeltaTime();
 
-        // Queued hits are checked at most every 0.5 s, and each check subtracts the whole
-        // accumulated timer from every entry it walks past, not just from the one it plays.
+        // Queued hits are checked at most every 0.5 s, and each check subtracts the time passed
+        // since the last one from every entry.
         if (timer >= 0.5f)
         {
             HitInfo hitInfo = null;
@@ -323,11 +324,10 @@ public class ShipHealth : MonoBehaviour
             // come out one by one.
             foreach (HitInfo info in _hitInfoList)
             {
-                info._autoDestroyTime -= timer;
-                if (info._autoDestroyTime <= 0)
+                info._autoDestroyTime -= timer - timerStart;
+                if (info._autoDestroyTime <= 0 && hitInfo == null)
                 {
                     hitInfo = info;
-                    break;
                 }
             }
             if (hitInfo != null)
@@ -336,11 +336,11 @@ public class ShipHealth : MonoBehaviour
                 _hitInfoList.Remove(hitInfo);
                 // Restarting at 0.3 instead of 0 makes the next check come 0.2 s later, e.g. three
                 // expired hits play about 0.2 s apart rather than 0.5 s.
-                timer = 0.3f;
+                timer = timerStart = 0.3f;
             }
             else
             {
-                timer = 0;
+                timer = timerStart = 0;
             }
         }
     }
@@ -518,10 +518,10 @@ public class ShipHealth : MonoBehaviour
     {
         // JustSetHp clamps the result to 0..max, e.g. 20 hull taking 50 shows 0, not -30.
         this.JustSetHp(_curHp - hp);
-        // The under-attack map sign and blink are shown only for ships of the local player's kind:
-        // a warship player sees them for basic ships and warships, a submarine player only for
-        // submarines.
-        if (shipCtrl.isVisible)
+        // The under-attack map sign and blink are shown only for damage to ships of the local
+        // player's kind: a warship player sees them for basic ships and warships, a submarine
+        // player only for submarines.
+        if (shipCtrl.isVisible && hp > 0)
         {
             //本地玩家是战列或者补给舰
             if (Game.getGame().shipType == (int)shipTypeEnum.WarShip)

@@ -50,6 +50,7 @@ public class ShipMoveComponent : MonoBehaviour
     void Awake()
     {
         myTransform = transform;
+        oldTime = DateTime.Now.Ticks;
         roadPoints = new ArrayList();
         isMoving = false;
         isRotating = false;
@@ -111,6 +112,9 @@ public class ShipMoveComponent : MonoBehaviour
             RotatBegin(time + rotatTime, angle);
             totalTime += (time + rotatTime);
             isMoving = true;
+            // A feature camera that an earlier move would hand back stays with this one, which hands
+            // it back when it ends.
+            StopAllCoroutines();
         }
 
         //加载摄像机
@@ -121,7 +125,7 @@ public class ShipMoveComponent : MonoBehaviour
             {
                 cameraSwitcher.SetFeatureCam(true);
             }
-            if (cameraSwitcher.cam_FeatureCtrl != null)
+            if (cameraSwitcher != null && cameraSwitcher.cam_FeatureCtrl != null)
             {
                 _isCameraFeatrue = isCameraFeatrue;
                 _cameraFeature = cameraSwitcher.cam_FeatureCtrl;
@@ -208,14 +212,14 @@ public class ShipMoveComponent : MonoBehaviour
     {
         if (isRotat)
         {
-            // The end is checked before the step, so one more frame of rotation is applied after
-            // the time runs out.
+            // The last step is cut to what is left of the turn, and none is taken once it has ended.
             if (rotatTime >= totalRotatTime)
             {
                 RotatEnd();
+                return;
             }
+            float ro = rotatV * Mathf.Min(timestamp, totalRotatTime - rotatTime);
             rotatTime += timestamp;
-            float ro = rotatV * timestamp;
             myTransform.Rotate(Vector3.up, ro);
         }
         else
@@ -249,8 +253,9 @@ public class ShipMoveComponent : MonoBehaviour
         isMove = true;
         totalMoveTime = time;
         moveTime = 0;
-        // The speed is chosen so the leg takes exactly time seconds, which includes the turn time.
-        moveV = Vector3.Distance(p1, p2) / time;
+        // The speed is chosen so the leg takes exactly time seconds, which includes the turn time;
+        // a leg of no time (a repeated point with no turn) does not move.
+        moveV = time > 0 ? Vector3.Distance(p1, p2) / time : 0;
 		moveP = p2;
 
         isMoving = true;
@@ -270,7 +275,7 @@ public class ShipMoveComponent : MonoBehaviour
         totalRotatTime = time;
         rotatTime = 0;
         // Signed degrees per second; the sign sets the direction of the turn.
-        rotatV = (angle) / time;
+        rotatV = time > 0 ? angle / time : 0;
         isRotating = true;
     }
 

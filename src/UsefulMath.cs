@@ -298,7 +298,7 @@ public class UsefulMath{
     {
         System.Text.RegularExpressions.RegexOptions options = System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Multiline | System.Text.RegularExpressions.RegexOptions.IgnorePatternWhitespace;
         //创建正则表达式。
-        string pattern = "^[\\@A-Za-z0-9\\u4E00-\\uFA29\\uE7C7-\\uE7F3_]{" + minLen.ToString() + "," + maxLen.ToString() + "}$";
+        string pattern = "\\A[\\@A-Za-z0-9\\u4E00-\\uFA29\\uE7C7-\\uE7F3_]{" + minLen.ToString() + "," + maxLen.ToString() + "}\\z";
         System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(pattern, options);
 
         //匹配是否符合规则

@@ -95,7 +95,7 @@ public class VoiceRecordComponent : MonoBehaviour
         if (voiceProgress != null)
         {
             voiceProgress.sliderValue = 0;
-            voiceProgress.gameObject.SetActiveRecursively(true);
+            voiceProgress.gameObject.SetActiveRecursively(false);
         }
         if (voiceProgress2 != null)
         {

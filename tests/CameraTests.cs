@@ -13,19 +13,29 @@ public class CameraTests
 		return go;
 	}
 
+	// The battle screen with its main, angled and feature cameras.
+	static CameraSwitcher Switcher()
+	{
+		GameObject gui = new GameObject("GameGUI");
+		gui.AddComponent<GameGUI>();
+		CameraSwitcher switcher = gui.AddComponent<CameraSwitcher>();
+		switcher.gameCamCtrl = new GameObject("MainCam").AddComponent<CameraController>();
+		switcher.gameCamCtrl.gameObject.AddComponent<Camera>();
+		switcher.cam_45dCtrl = new GameObject("Cam45").AddComponent<Cam_45Controller>();
+		switcher.cam_45dCtrl.gameObject.AddComponent<Camera>().enabled = false;
+		switcher.cam_FeatureCtrl = new GameObject("FeatureCam").AddComponent<CameraFeature>();
+		switcher.cam_FeatureCtrl.gameObject.AddComponent<Camera>();
+		return switcher;
+	}
+
 	[Fact]
 	public void TheSwitcherTurnsBetweenTheCamerasAndTheFeatureCameraHandsBack()
 	{
-		GameObject gui = new GameObject("GameGUI");
-		GameGUI gameGUI = gui.AddComponent<GameGUI>();
-		CameraSwitcher switcher = gui.AddComponent<CameraSwitcher>();
-		switcher.gameCamCtrl = new GameObject("MainCam").AddComponent<CameraController>();
-		Camera main = switcher.gameCamCtrl.gameObject.AddComponent<Camera>();
-		switcher.cam_45dCtrl = new GameObject("Cam45").AddComponent<Cam_45Controller>();
-		Camera angled = switcher.cam_45dCtrl.gameObject.AddComponent<Camera>();
-		angled.enabled = false;
-		switcher.cam_FeatureCtrl = new GameObject("FeatureCam").AddComponent<CameraFeature>();
-		Camera feature = switcher.cam_FeatureCtrl.gameObject.AddComponent<Camera>();
+		CameraSwitcher switcher = Switcher();
+		GameGUI gameGUI = switcher.GetComponent<GameGUI>();
+		Camera main = switcher.gameCamCtrl.camera;
+		Camera angled = switcher.cam_45dCtrl.camera;
+		Camera feature = switcher.cam_FeatureCtrl.camera;
 		GameObject weather = new GameObject("Weather");
 		weather.tag = "Weather";
 		WeatherInfo info = weather.AddComponent<WeatherInfo>();
@@ -60,6 +70,26 @@ public class CameraTests
 		Assert.True(main.enabled && !feature.enabled);
 		Assert.Same(main, gameGUI.opCam);
 		Assert.True(WarFog.Instance.fog.active);
+	}
+
+	// A ship's move follows it with the feature camera; one started within the two seconds before the last hands
+	// it back keeps it.
+	[Fact]
+	public void ANewMoveKeepsTheFeatureCameraThatTheLastMoveWouldHandBack()
+	{
+		Camera feature = Switcher().cam_FeatureCtrl.camera;
+		GameObject ship = new GameObject("Ship");
+		ship.AddComponent<ShipController>();
+		ShipMoveComponent move = ship.AddComponent<ShipMoveComponent>();
+		Engine.Step(0.02f);
+		move.readyForMoving(new System.Collections.ArrayList { new Vector2(0f, 0f), new Vector2(0f, 4f) }, 40f, 1f, true);
+		Assert.True(feature.enabled);
+		Engine.Run(0.3f, 0.02f, true);
+		Assert.False(move.shipIsMoving());
+		move.readyForMoving(new System.Collections.ArrayList { new Vector2(0f, 4f), new Vector2(0f, 64f) }, 20f, 1f, true);
+		Engine.Run(2.2f, 0.02f, false);
+		Assert.True(move.shipIsMoving());
+		Assert.True(feature.enabled);
 	}
 
 	[Fact]

@@ -126,22 +126,25 @@ public class ServerTests : IDisposable
 		List<bool> agreed = new List<bool>();
 		notification.agreeInvitingEvent += b => agreed.Add(b);
 
+		// Two invites of each kind wait, and the older one is answered.
 		server.Send("{\"cmd\":5809,\"playerId\":7,\"teamId\":3,\"nickName\":\"Ann\"}");
 		Assert.True(Host.StepUntil(() => Notices().Length == 1));
-		NotifyView notice = Notices()[0];
-		Assert.Equal("Ann invite you to join his team.\n Agree?", notice.tipLabel.text);
-		Assert.Single(notification.notifyTable.getCells());
+		server.Send("{\"cmd\":5809,\"playerId\":9,\"teamId\":5,\"nickName\":\"Cy\"}");
+		Assert.True(Host.StepUntil(() => Notices().Length == 2));
+		NotifyView notice = Array.Find(Notices(), n => n.tipLabel.text == "Ann invite you to join his team.\n Agree?");
 		Host.Click(notice.sureLabel.transform.parent.gameObject);
 		Assert.Equal("{\"cmd\":5808,\"playerId\":7,\"teamId\":3,\"sure\":1}", Next(server));
-		Assert.Empty(notification.notifyTable.getCells());
+		Assert.Single(notification.notifyTable.getCells());
 		server.Send("{\"cmd\":5812}");
 		Assert.True(Host.StepUntil(() => agreed.Count == 1));
 		Assert.False(agreed[0]);
 
 		server.Send("{\"cmd\":5839,\"playerId\":8,\"teamId\":4,\"nickName\":\"Bo\"}");
-		Assert.True(Host.StepUntil(() => notification.notifyTable.getCells().Count == 1));
+		Assert.True(Host.StepUntil(() => notification.notifyTable.getCells().Count == 2));
+		server.Send("{\"cmd\":5839,\"playerId\":10,\"teamId\":6,\"nickName\":\"Di\"}");
+		Assert.True(Host.StepUntil(() => notification.notifyTable.getCells().Count == 3));
 		Assert.Contains(Notices(), n => n.tipLabel.text == "Bo invite you to join his practise game.\n Agree?");
-		Host.Click(((NotifyCell)notification.notifyTable.getCells()[0]).cancelLabel.transform.parent.gameObject);
+		Host.Click(((NotifyCell)notification.notifyTable.getCells()[1]).cancelLabel.transform.parent.gameObject);
 		Assert.Equal("{\"cmd\":5836,\"playerId\":8,\"roomId\":4,\"sure\":0}", Next(server));
 		server.Send("{\"cmd\":5840}");
 		Assert.True(Host.StepUntil(() => agreed.Count == 2));
@@ -153,6 +156,10 @@ public class ServerTests : IDisposable
 	{
 		Connect();
 		NotificationView notification = Invites();
+		// This list has a scroll bar and no drag panel.
+		notification.notifyTable.dragPanel = null;
+		UIScrollBar bar = new GameObject("Bar").AddComponent<UIScrollBar>();
+		bar.transform.parent = notification.notifyTable.transform;
 		Game.getGame().inTeam = true;
 		server.Send("{\"cmd\":5809,\"playerId\":7,\"teamId\":3,\"nickName\":\"Ann\"}");
 		Engine.Run(0.3f, 0.01f, true);
@@ -166,6 +173,7 @@ public class ServerTests : IDisposable
 			Assert.True(Host.StepUntil(() => notification.notifyTable.getCells().Count == count));
 		}
 		Engine.Run(0.6f, 0.01f, true);
+		Assert.Equal(1f, bar.scrollValue);
 		NotifyView[] live = Notices();
 		Assert.Equal(3, live.Length);
 		Assert.DoesNotContain(live, v => v.tipLabel.text.StartsWith("P0 "));

@@ -27,20 +27,22 @@ public class ShipTests
 
 	static MissileController[] Flying() { return (MissileController[])Object.FindObjectsOfType(typeof(MissileController)); }
 
+	// Started on the frame the ship is made, asking for the feature camera on a battle screen that has none; the
+	// route turns right three times and ends on a repeated point.
 	[Fact]
 	public void AShipFollowsItsRouteAndEndsAtTheLastPoint()
 	{
+		new GameObject("GameGUI").AddComponent<GameGUI>();
 		GameObject ship = new GameObject("Ship");
 		ship.AddComponent<ShipController>();
 		ShipMoveComponent move = ship.AddComponent<ShipMoveComponent>();
-		Engine.Run(0.1f, 0.02f, true);
-		ArrayList route = new ArrayList { new Vector2(0f, 0f), new Vector2(10f, 0f), new Vector2(10f, 10f) };
-		move.readyForMoving(route, 40f, 1f);
+		ArrayList route = new ArrayList { new Vector2(0f, 0f), new Vector2(10f, 0f), new Vector2(10f, -10f), new Vector2(0f, -10f), new Vector2(0f, -10f) };
+		move.readyForMoving(route, 40f, 1f, true);
 		Assert.True(move.shipIsMoving());
-		Engine.Run(2f, 0.02f, true);
+		Engine.Run(3f, 0.02f, true);
 		Assert.False(move.shipIsMoving());
-		Assert.True(Vector3.Distance(new Vector3(10f, 0f, 10f), ship.transform.position) < 1.5f);
-		Assert.True(Vector3.Angle(Vector3.forward, ship.transform.forward) < 15f);
+		Assert.True(Vector3.Distance(new Vector3(0f, 0f, -10f), ship.transform.position) < 1.5f);
+		Assert.True(Vector3.Angle(new Vector3(-1f, 0f, 0f), ship.transform.forward) < 1.5f);
 	}
 
 	[Fact]

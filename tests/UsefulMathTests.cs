@@ -67,6 +67,8 @@ public class UsefulMathTests
 		Assert.True(UsefulMath.VerifyName("Captain_01", 4, 16));
 		Assert.False(UsefulMath.VerifyName("Cap tain", 4, 16));
 		Assert.False(UsefulMath.VerifyName("abc", 4, 16));
+		Assert.False(UsefulMath.VerifyName("Captain_01\nCap tain!", 4, 16));
+		Assert.False(UsefulMath.VerifyName("Captain_01\n", 4, 16));
 		Assert.True(UsefulMath.WordsLen("ab中"));
 		Assert.False(UsefulMath.WordsLen("ab中", 5));
 		Assert.False(UsefulMath.WordsLen(null));
