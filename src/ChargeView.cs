@@ -78,15 +78,14 @@ public class ChargeView : UIViewBase, OWTableViewDelegate {
         ChargeCell cell = NGUITools.AddChild(table.gameObject, chargeCellPrefab).GetComponent<ChargeCell>();
         if (index < Game.getGame().chargeList.Count) {
             ChargeItem item = Game.getGame().chargeList[index];
-            // a is the first offer's price per diamond, and each cell's bonus percent is measured
-            // against that rate.
-            float a = 0;
+            // Each cell's bonus percent is measured against the first offer's price per diamond.
+            float pricePerDiamond = 0;
             if (Game.getGame().chargeList[0]._diamondCount != 0) {
                 // _price is a float, so the rate keeps its fraction: a price of 6 for 60 diamonds
-                // gives 0.1. A zero diamond count leaves a at 0.
-                a = Game.getGame().chargeList[0]._price / Game.getGame().chargeList[0]._diamondCount;
+                // gives 0.1. A zero diamond count leaves it at 0.
+                pricePerDiamond = Game.getGame().chargeList[0]._price / Game.getGame().chargeList[0]._diamondCount;
             }
-            cell.initChargeCell(item._chargeId, setBuyIndex, item._promotions, item._diamondCount, UsefulMath.countPercent((a * item._diamondCount - item._price), item._price), item._price, item._imgId, item._priceLocale);
+            cell.initChargeCell(item._chargeId, setBuyIndex, item._promotions, item._diamondCount, UsefulMath.countPercent((pricePerDiamond * item._diamondCount - item._price), item._price), item._price, item._imgId, item._priceLocale);
         }
         return cell;
     }

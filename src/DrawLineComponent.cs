@@ -951,18 +951,18 @@ public class DrawLineComponent : OperateComponent
 				{
 					float arg = UsefulMath.angleAroundAxis(currentShipController.transform.forward, (p1 - p0).normalized, Vector3.up);
 					arg = Mathf.Abs(arg);
-					float tmp0 = (arg / 180f) * rT;
-					needTime += tmp0;
+					float turnTime = (arg / 180f) * rT;
+					needTime += turnTime;
 				}
 				else
 				{
 					float arg = CalcArgF(secPoint, p0, p1);
-					float tmp0 = (arg / 180f) * rT;
-					needTime += tmp0;
+					float turnTime = (arg / 180f) * rT;
+					needTime += turnTime;
 				}
 
-				float tmp1 = (Vector3.Distance(p0, p1) / v);
-				needTime += tmp1;
+				float moveTime = (Vector3.Distance(p0, p1) / v);
+				needTime += moveTime;
 			}
 			else
 			{
@@ -971,11 +971,11 @@ public class DrawLineComponent : OperateComponent
 				Vector3 p2 = (Vector3)array[i];
 				
 				float arg = CalcArgF(p0, p1, p2);
-				float tmp0 = (arg / 180) * rT;
-				needTime += tmp0;
+				float turnTime = (arg / 180) * rT;
+				needTime += turnTime;
 				
-				float tmp1 = (Vector3.Distance(p1, p2) / v);
-				needTime += tmp1;
+				float moveTime = (Vector3.Distance(p1, p2) / v);
+				needTime += moveTime;
 			}
 		}
 
@@ -1011,18 +1011,18 @@ public class DrawLineComponent : OperateComponent
 				{
 					float arg = UsefulMath.angleAroundAxis(currentShipController.transform.forward, (p1 - p0).normalized, Vector3.up);
 					arg = Mathf.Abs(arg);
-					float tmp0 = (arg / 180f) * rT;
-					needTime += tmp0;
+					float turnTime = (arg / 180f) * rT;
+					needTime += turnTime;
 				}
 				else
 				{
 					float arg = CalcArgF(secPoint, p0, p1);
-					float tmp0 = (arg / 180f) * rT;
-					needTime += tmp0;
+					float turnTime = (arg / 180f) * rT;
+					needTime += turnTime;
 				}
 				
-				float tmp1 = (Vector3.Distance(p0, p1) / v);
-				needTime += tmp1;
+				float moveTime = (Vector3.Distance(p0, p1) / v);
+				needTime += moveTime;
 			}
 			else
 			{
@@ -1031,13 +1031,13 @@ public class DrawLineComponent : OperateComponent
 				Vector3 p2 = (Vector3)array[i];
 				
 				float arg = CalcArgF(p0, p1, p2);
-				float tmp0 = (arg / 180) * rT;
+				float turnTime = (arg / 180) * rT;
 
 				// Exact float equality only hits when the turn ends the key time precisely; keeps
 				// points up to p1 and returns true, so the caller cuts a keyframe here.
-				if (needTime + tmp0 == ntime)
+				if (needTime + turnTime == ntime)
 				{
-					needTime += tmp0;
+					needTime += turnTime;
 
 					// count - i - 1 removals keep indices 0..i, the point that exactly reaches the
 					// key time.
@@ -1048,7 +1048,7 @@ public class DrawLineComponent : OperateComponent
 
 					return true;
 				}
-				else if (needTime + tmp0 > ntime)
+				else if (needTime + turnTime > ntime)
 				{
 					// When less than 0.2 of key time remains before this turn, the turn is dropped
 					// entirely and the line ends at p1.
@@ -1086,19 +1086,19 @@ public class DrawLineComponent : OperateComponent
 					}
 
 					float argD = CalcArgF(p0, p1, outPd1);
-					float tmp = (argD / 180f) * rT;
-					needTime += tmp;
+					float partTurnTime = (argD / 180f) * rT;
+					needTime += partTurnTime;
 	                
 					return true;
 				}
 				
-				needTime += tmp0;
+				needTime += turnTime;
 				
-				float tmp1 = (Vector3.Distance(p1, p2) / v);
+				float moveTime = (Vector3.Distance(p1, p2) / v);
 				
-				if (needTime + tmp1 == ntime)
+				if (needTime + moveTime == ntime)
 				{
-					needTime += tmp1;
+					needTime += moveTime;
 					
 					for (int j = 0; j < count - i - 1; j++)
 					{
@@ -1107,7 +1107,7 @@ public class DrawLineComponent : OperateComponent
 					
 					return true;
 				}
-				else if (needTime + tmp1 > ntime)
+				else if (needTime + moveTime > ntime)
 				{
 					if (ntime - needTime <= 0.2f)
 					{
@@ -1138,7 +1138,7 @@ public class DrawLineComponent : OperateComponent
 				}
 				else
 				{
-					needTime += tmp1;
+					needTime += moveTime;
 				}
 			}
 		}

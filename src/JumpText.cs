@@ -58,35 +58,35 @@ public class JumpText : MonoBehaviour {
 				tweenP2 = tp;
 		}
 
-		Transform tt = Game.getGame().getOpCamT();
-        Vector3 tempv = Vector3.up;
+		Transform opCamT = Game.getGame().getOpCamT();
+        Vector3 jumpOffset = Vector3.up;
 
-		if(tt != null)
+		if(opCamT != null)
 		{
 			// The jump height is 0.8 times the camera's distance below 200, or below 150 for cameras
 			// tilted less than 85 degrees. A camera at y 100 looking straight down gives 80.
-			if (tt.rotation.eulerAngles.x >= 85)
+			if (opCamT.rotation.eulerAngles.x >= 85)
 			{
-				tempv = Vector3.up * (200 - tt.position.y) * 0.8f;
+				jumpOffset = Vector3.up * (200 - opCamT.position.y) * 0.8f;
 			}
 			else
 			{
-				tempv = Vector3.up * (150 - tt.position.y) * 0.8f;
+				jumpOffset = Vector3.up * (150 - opCamT.position.y) * 0.8f;
 			}
 
 			//计算动态文本的位置（永远在可视范围内）
-			Vector3 pos = tt.camera.WorldToScreenPoint(position);  //坐标转化，把现实中的坐标转为G3D中的
+			Vector3 pos = opCamT.camera.WorldToScreenPoint(position);  //坐标转化，把现实中的坐标转为G3D中的
 			Vector3 pos_v = Game.getGame().recountScreen(pos);//修正
 			myTransform.localPosition = new Vector3(pos_v.x, pos_v.y, 0);//注意现实环境的坐标和游戏中坐标不一样
 		}
-        tweenP.to = tempv;  //设置跳的位移
+        tweenP.to = jumpOffset;  //设置跳的位移
 		showLabel.text = text;//传递跳的字符串
 		showLabel.color = col;//显示的颜色
 		tweenP.Play(true);  //开始运动
 		tweenC.from = col;
 		tweenC.to = new Color(col.r, col.g, col.b, 0);
-		tweenP2.from = tempv;
-		tweenP2.to = tempv + Vector3.up * 30;
+		tweenP2.from = jumpOffset;
+		tweenP2.to = jumpOffset + Vector3.up * 30;
 		// The text removes itself after 3.5 s, whatever the tweens are doing.
 		Destroy(gameObject, 3.5f);//3.5秒后消失
 	}

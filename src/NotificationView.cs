@@ -343,8 +343,8 @@ public class NotificationView : MonoBehaviour,OWTableViewDelegate
 	/// </summary>
 	void autoDestroyChild(GameObject go)
 	{
-		NotifyView tempNoitfyView = go.GetComponent<NotifyView>();
-		for (int i = notifyViews.IndexOf(tempNoitfyView) - 1 ; i >= 0 ; i--)
+		NotifyView leavingView = go.GetComponent<NotifyView>();
+		for (int i = notifyViews.IndexOf(leavingView) - 1 ; i >= 0 ; i--)
 		{
 			NotifyView nv = notifyViews[i];
 			TweenPosition tp = nv.tweenPos;
@@ -355,7 +355,7 @@ public class NotificationView : MonoBehaviour,OWTableViewDelegate
 			tp.Play(true);
 		}
 		
-		notifyViews.Remove(tempNoitfyView);
+		notifyViews.Remove(leavingView);
 	}
 	
 	/// <summary>
