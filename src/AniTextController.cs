@@ -63,8 +63,7 @@ public class AniTextController : MonoBehaviour {
 		 labelUp.text = text.ToString();
 		 labelUp.color = new Color(labelUp.color.r,labelUp.color.g,labelUp.color.b,1);
 
-		 int num = text+1;
-		 labelDown.text = num.ToString();
+		 labelDown.text = (text+1).ToString();
 		 labelDown.color = new Color(labelDown.color.r,labelDown.color.g,labelDown.color.b,0);
 		// iTween does the vertical move. Update only handles the fade and the end of the
 		// animation.

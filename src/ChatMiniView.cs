@@ -79,7 +79,7 @@ public class ChatMiniView : MonoBehaviour {
 
     private void BlinkButton() { 
         // Even counts play forward and odd counts play in reverse, so each pair makes one flash.
-        _chatBubble.Play(_blinkCount % 2 == 0 ? true : false);
+        _chatBubble.Play(_blinkCount % 2 == 0);
         _blinkCount++;
     }
 

@@ -179,8 +179,7 @@ public class ConfirmVS : UIViewBase {
 	private IEnumerator CountForConfirm(long timeLeft)
     {
 		// Milliseconds are truncated to whole seconds: 15999 gives 15.
-		int delay = (int)(timeLeft * 0.001f);
-        int i = delay;        
+		int i = (int)(timeLeft * 0.001f);
         while(i > 0)
         {
             _lbTime.text = i.ToString();            
@@ -197,8 +196,7 @@ public class ConfirmVS : UIViewBase {
 			card.ShowInfo();
 		}
 
-		int delay = (int)(timeLeft * 0.001f);
-		int i = delay;        
+		int i = (int)(timeLeft * 0.001f);
 		while(i > 0)
 		{
 			_lbTime.text = i.ToString();            

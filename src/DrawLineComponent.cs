@@ -687,7 +687,7 @@ public class DrawLineComponent : OperateComponent
 			
 			// 根据数组线点计算消耗了多少时间v
 			ArrayList aryTmp2 = splitPoint(10, linePoints);
-			bool isOverTime = CalcNeedTime(aryTmp2, lastSecposition, currentShipController.moveSpeed(), currentShipController.rotateSpeedT(), (float)Game.getGame().info5104._keyTime);
+			bool isOverTime = CalcNeedTime(aryTmp2, lastSecposition, currentShipController.moveSpeed(), currentShipController.rotateSpeedT(), Game.getGame().info5104._keyTime);
 
 			linePoints = aryTmp2;
 
@@ -1645,7 +1645,7 @@ public class DrawLineComponent : OperateComponent
 			keyPos.Add(v);
 			
 			//如果时间大于等于关键帧预测时间的话则切开线的时间
-			bool isOverTime = CalcNeedTime(keyPos, _secondLast, eitor_shipmove, eitor_shiptime, (float)Game.getGame().info5104._keyTime);
+			bool isOverTime = CalcNeedTime(keyPos, _secondLast, eitor_shipmove, eitor_shiptime, Game.getGame().info5104._keyTime);
 
 			if (isOverTime)
 			{
@@ -1713,7 +1713,7 @@ public class DrawLineComponent : OperateComponent
 			keyPos.Add(v);
 			
 			//如果时间大于等于关键帧预测时间的话则切开线的时间
-			bool isOverTime = CalcNeedTime(keyPos, lastSecposition, eitor_shipmove, eitor_shiptime, (float)Game.getGame().info5104._keyTime);
+			bool isOverTime = CalcNeedTime(keyPos, lastSecposition, eitor_shipmove, eitor_shiptime, Game.getGame().info5104._keyTime);
 
 			if (isOverTime)
 			{
@@ -1900,7 +1900,7 @@ public class DrawLineComponent : OperateComponent
 			
 			ArrayList aryTmp2 = splitPoint(5, linePoints);
 
-			bool isOverTime = CalcNeedTime(aryTmp2, lastSecposition, eitor_shipmove, eitor_shiptime, (float)Game.getGame().info5104._keyTime);
+			bool isOverTime = CalcNeedTime(aryTmp2, lastSecposition, eitor_shipmove, eitor_shiptime, Game.getGame().info5104._keyTime);
 
 			linePoints = aryTmp2;
 			

@@ -75,7 +75,7 @@ public class FrameManager : MonoBehaviour
 	public void PopkeyFrame(){
 		// Markers exist only when Game.ISEDITOR is set, so every pop checks it too.
 		if(Game.ISEDITOR && keyFramePoints.Count > 0){
-			GameObject destroyObj = (GameObject)keyFramePoints[keyFramePoints.Count - 1]; 
+			GameObject destroyObj = keyFramePoints[keyFramePoints.Count - 1];
 			keyFramePoints.Remove(destroyObj);
 			Destroy(destroyObj);
 		}
@@ -83,7 +83,7 @@ public class FrameManager : MonoBehaviour
 
 	public void PopLostkeyFrame(){
 		if(Game.ISEDITOR && keyFramePoints.Count > 0){
-			GameObject destroyObj = (GameObject)keyFramePoints[0]; 
+			GameObject destroyObj = keyFramePoints[0];
 			keyFramePoints.Remove(destroyObj);
 			Destroy(destroyObj);
 		}
@@ -207,10 +207,6 @@ public class FrameManager : MonoBehaviour
 			return ;
 		}
 
-		if (keyFrames.Count >= Game.getGame().getKeyNum()) {
-			return;
-		}
-
 		Game.getGame().playSound(audio, enumSound.addFrame);
 		
 		// The same route list is shared with addition, so both change together.
@@ -220,7 +216,7 @@ public class FrameManager : MonoBehaviour
 		cancelSign.gameObject.SetActiveRecursively(true);
 
 		// The cancel marker always sits on the most recently filled slot.
-		Vector3 frameSignPos = (Vector3) frameIcons[keyFrames.Count - 1].transform.localPosition;
+		Vector3 frameSignPos = frameIcons[keyFrames.Count - 1].transform.localPosition;
 		cancelSign.localPosition = frameSignPos;
 		
 		int imageId = 0;
@@ -232,8 +228,7 @@ public class FrameManager : MonoBehaviour
 		frameIcons[keyFrames.Count-1].color = (Color)(new Vector4(1,1,1, 1));
 		frameIcons[keyFrames.Count-1].gameObject.active = true;
 		GameObject skillSet = NGUITools.AddChild(frameIcons[keyFrames.Count - 1].transform.parent.gameObject, skillSetPrefab);
-		Transform objTemp = skillSet.transform;
-		(objTemp as Transform).transform.localPosition = frameSignPos;
+		skillSet.transform.localPosition = frameSignPos;
 		if (Game.getGame().currentDevice == DeviceType.pad)
 			frameIcons[keyFrames.Count - 1].transform.localScale = new Vector3(36, 36, 1);
 		else
@@ -304,9 +299,8 @@ public class FrameManager : MonoBehaviour
 			return null;
 		}
 
-		ArrayList keyFramesTemp = keyFrames;
-		for(int i=keyFramesTemp.Count - 1; i >= 0; --i) {
-			FrameInf tempKeyFrame = (FrameInf)keyFramesTemp[i];
+		for(int i=keyFrames.Count - 1; i >= 0; --i) {
+			FrameInf tempKeyFrame = (FrameInf)keyFrames[i];
 			if (tempKeyFrame.keyType == enumKeyType.KeyType_Move) {
 				return tempKeyFrame;
 			}

@@ -36,7 +36,7 @@ public class UsefulMath{
         }
         else
         {
-            value= (((double)(num / totalNum)) * 100.0)-0.005;
+            value= ((num / totalNum) * 100.0)-0.005;
         }
 
      
