@@ -74,11 +74,11 @@ public class DrawLineComponent : OperateComponent
 
 		planeToDrawOn = new Plane(Vector3.up,-0.1f);
 
-		if (Game.getGame().shipType == 0)
+		if (Game.getGame().shipType == (int)shipTypeEnum.WarShip)
 		{
 			drawLineScale = 1;
 		}
-		else if (Game.getGame().shipType == 1)
+		else if (Game.getGame().shipType == (int)shipTypeEnum.SubShip)
 		{
 			drawLineScale = 0.5f;
 		}
@@ -2146,7 +2146,7 @@ public class DrawLineComponent : OperateComponent
 		{
 			FrameInf frameInfs = (FrameInf)list[i];
 			
-			if ((int)frameInfs.keyType == 0)
+			if (frameInfs.keyType == enumKeyType.KeyType_Move)
 			{
 				isShow = true;
 				

@@ -176,11 +176,11 @@ public class ShipMoveComponent : MonoBehaviour
 			if( staySign2 != null){
                 sProt5106KeyList key;
                 // After the move, the stay marker is shown if there is no next key, or if the next
-                // key's skill has a nonzero _skillWay.
+                // key's skill is not a move.
                 if (shipCon.NextProt5106Key(out key))
                 {
                     sProt5110SkillItem item = Game.getGame().getSkillInfo(key._keyType);
-				    if(item!=null && item._skillWay != 0){
+				    if(item!=null && item._skillWay != (int)enumKeyType.KeyType_Move){
 						staySign2.GetComponent<Visibility>().setVisible(true, 2f);
 				    }
                 }
