@@ -30,7 +30,7 @@ public class EffectTime : MonoBehaviour {
             // An empty scale array keeps each prefab's own scale.
             if (scale.Length > 0)
             {
-                spawned.transform.localScale = new Vector3(1f * scale[i], 1f * scale[i], 1f * scale[i]);
+                spawned.transform.localScale = new Vector3(scale[i], scale[i], scale[i]);
             }
         }
     }

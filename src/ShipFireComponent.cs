@@ -70,20 +70,20 @@ public class ShipFireComponent : MonoBehaviour
     /// Sets up one shot: waits delayT, turns the turrets if needed, then fires. Needs at least one
     /// child named "ship_pao", because guns[0] is used as the aim reference.
     /// </summary>
-    public void readyForFiring(int skillId, Vector3 tPoint, float delayT, float moveSpeed, int bKind, bool hh, int effect, bool isCameraFeatrue = false, bool isMissilePath = true)
+    public void readyForFiring(int skillId, Vector3 tPoint, float delayT, float moveSpeed, int bKind, bool isHit, int effect, bool isCameraFeatrue = false, bool isMissilePath = true)
     {
         _skillId = skillId;
         _isMissilePath = isMissilePath;
-        hit = hh;
+        hit = isHit;
         this.bombKind = bKind;
         this.bombEffect = effect;
         this.delayTime = delayT;
         // Targets are flattened to y = 0, so distance and flight time are measured on the water
         // plane only.
         targetPoint = new Vector3(tPoint.x, 0, tPoint.z);
-        Vector3 temp = new Vector3(myTransform.position.x, 0, myTransform.position.z);
+        Vector3 shipPoint = new Vector3(myTransform.position.x, 0, myTransform.position.z);
 
-        float distance = Vector3.Distance(targetPoint, temp);
+        float distance = Vector3.Distance(targetPoint, shipPoint);
         // Flight time comes from horizontal distance, e.g. 30 units at speed 15 gives 2 seconds.
         moveTime = distance / moveSpeed;
 
@@ -121,7 +121,6 @@ public class ShipFireComponent : MonoBehaviour
                 _isCameraFeatrue = isCameraFeatrue;
                 _cameraFeature = cameraSwitcher.cam_FeatureCtrl;
                 
-                float dTime = this.delayTime;
                 _cameraFeature.CameraFeatureReady(guns[0].position, 0.0f);
             }
         }

@@ -334,8 +334,7 @@ public class ShipMoveComponent : MonoBehaviour
                 Vector3 point0 = new Vector3(tp0.x, 0, tp0.y);
                 Vector2 tp1 = (Vector2)array[i];
                 Vector3 point1 = new Vector3(tp1.x, 0, tp1.y);
-                Vector3 trump = new Vector3(0, 0, 0);
-                if (secPoint == trump)
+                if (secPoint == Vector3.zero)
                 {
                     secPoint = new Vector3(point0.x, 0, point0.z - 10);
                 }
