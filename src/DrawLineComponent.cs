@@ -2571,11 +2571,7 @@ public class DrawLineComponent : OperateComponent
 			for (int j = 0; j < fi.frames.Count; j++)
 			{
 				Vector3 v = (Vector3)fi.frames[j];
-				float X = v.x;
-				float Y = v.z;
-				Vector2 vv = new Vector2(X, Y);
-				
-				li._Points.Add(vv);
+				li._Points.Add(new Vector2(v.x, v.z));
 			}
 
 			// The direction stored is last point minus third-last point, so it needs more than
@@ -2608,11 +2604,7 @@ public class DrawLineComponent : OperateComponent
 			for (int j = 0; j < li._pointNum; j++)
 			{
 				Vector3 v = (Vector3)linePoints[j];
-				float X = v.x;
-				float Y = v.z;
-				Vector2 vv = new Vector2(X, Y);
-				
-				li._Points.Add(vv);
+				li._Points.Add(new Vector2(v.x, v.z));
 			}
 			
 			if (linePoints.Count > 3)
