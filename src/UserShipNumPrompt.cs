@@ -25,7 +25,7 @@ public class UserShipNumPrompt : MonoBehaviour
 		{
 			_leftButStr.text = leftButStr;
 			_leftEvent = leftEvent;
-			UIButtonMessage1 buttonMessage = (UIButtonMessage1)_leftButton.AddComponent<UIButtonMessage1>();
+			UIButtonMessage1 buttonMessage = _leftButton.AddComponent<UIButtonMessage1>();
 			if(buttonMessage != null)
 			{
 				buttonMessage.target = gameObject;
@@ -37,7 +37,7 @@ public class UserShipNumPrompt : MonoBehaviour
 		{
 			_rightButStr.text = rightButStr;
 			_rightEvent = rightEvent;
-			UIButtonMessage1 buttonMessage = (UIButtonMessage1)_rightButton.AddComponent<UIButtonMessage1>();
+			UIButtonMessage1 buttonMessage = _rightButton.AddComponent<UIButtonMessage1>();
 			if(buttonMessage != null)
 			{
 				buttonMessage.target = gameObject;
