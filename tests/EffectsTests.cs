@@ -28,9 +28,9 @@ public class EffectsTests
 		GameObject first = GameObject.Find("Splash(Clone)");
 		Assert.Equal(new Vector3(5f, 0f, 5f), first.transform.position);
 		Assert.Equal(new Vector3(2f, 2f, 2f), first.transform.localScale);
-		Assert.Single(Object.FindObjectsOfType(typeof(Transform)), t => t.name == "Splash(Clone)");
+		Assert.Single(Host.All<Transform>(), t => t.name == "Splash(Clone)");
 		Engine.Run(2f, 0.05f, false);
-		Assert.Equal(2, System.Array.FindAll(Object.FindObjectsOfType(typeof(Transform)), t => t.name == "Splash(Clone)").Length);
+		Assert.Equal(2, System.Array.FindAll(Host.All<Transform>(), t => t.name == "Splash(Clone)").Length);
 	}
 
 	[Fact]
@@ -156,6 +156,6 @@ public class EffectsTests
 		Engine.Run(1.5f, 0.1f, false);
 		Assert.Equal(1, receiver.finished);
 		Assert.Equal(ScreenOrientation.AutoRotation, Screen.orientation);
-		Assert.Empty(Object.FindObjectsOfType(typeof(AndroidVideoPlayer)));
+		Assert.Empty(Host.All<AndroidVideoPlayer>());
 	}
 }

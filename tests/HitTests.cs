@@ -22,7 +22,7 @@ public class HitTests
 
 	static string[] Texts()
 	{
-		return System.Array.ConvertAll((UILabel[])Object.FindObjectsOfType(typeof(UILabel)), l => l.text);
+		return System.Array.ConvertAll(Host.All<UILabel>(), l => l.text);
 	}
 
 	GameGUI gameGUI;

@@ -139,7 +139,7 @@ public class RouteTests
 		Touch(TouchPhase.Began, 512f, 384f);
 		for (float x = 488f; x >= 152f; x -= 24f)
 			Touch(TouchPhase.Moved, x, 384f);
-		DynamicLeader leader = (DynamicLeader)Object.FindObjectsOfType(typeof(DynamicLeader))[0];
+		DynamicLeader leader = Host.All<DynamicLeader>()[0];
 		Assert.Equal(2, leader._path.Length);
 		Assert.True(leader._path[1].x < -16f);
 		Assert.True(frames.keyFrameCount() >= 1);
@@ -228,7 +228,7 @@ public class RouteTests
 			Assert.Equal(new Vector2(3f, 3f).x, warships._ShipPs[1].x);
 			Host.Click(180f, 170f);
 			Engine.Step(0.02f);
-			Assert.Equal(2, System.Array.FindAll(Object.FindObjectsOfType(typeof(Transform)), t => t.name == "Warship(Clone)").Length);
+			Assert.Equal(2, System.Array.FindAll(Host.All<Transform>(), t => t.name == "Warship(Clone)").Length);
 		}
 		finally
 		{

@@ -25,8 +25,6 @@ public class ShipTests
 		return ship.AddComponent<ShipFireComponent>();
 	}
 
-	static MissileController[] Flying() { return (MissileController[])Object.FindObjectsOfType(typeof(MissileController)); }
-
 	// Started on the frame the ship is made, asking for the feature camera on a battle screen that has none; the
 	// route turns right three times and ends on a repeated point.
 	[Fact]
@@ -52,14 +50,14 @@ public class ShipTests
 		ShipFireComponent fire = ArmedShip();
 		fire.readyForFiring(7, new Vector3(30f, 5f, 0f), 0f, 15f, 1, true, 1);
 		Engine.Run(0.5f, 0.05f, false);
-		Assert.Empty(Flying());
+		Assert.Empty(Host.All<MissileController>());
 		Engine.Run(0.4f, 0.05f, false);
-		MissileController shell = Assert.Single(Flying());
+		MissileController shell = Assert.Single(Host.All<MissileController>());
 		Assert.Equal(7, shell.SkillId());
 		Engine.Run(1f, 0.05f, false);
 		Assert.True(shell.transform.position.x > 10f && shell.transform.position.x < 20f);
 		Engine.Run(1.2f, 0.05f, false);
-		Assert.Empty(Flying());
+		Assert.Empty(Host.All<MissileController>());
 	}
 
 	[Fact]
@@ -69,7 +67,7 @@ public class ShipTests
 		ShipFireComponent fire = ArmedShip();
 		fire.readyForFiring(3, new Vector3(0f, 0f, 30f), 0f, 15f, 2, false, 2);
 		Engine.Step(0.05f);
-		MissileController torpedo = Assert.Single(Flying());
+		MissileController torpedo = Assert.Single(Host.All<MissileController>());
 		Assert.Equal(-0.3f, torpedo.transform.position.y, 3);
 		Assert.Equal(2, torpedo.bombKind);
 	}
@@ -82,7 +80,7 @@ public class ShipTests
 		ShipFireComponent fire = ArmedShip();
 		fire.readyForFiring(4, new Vector3(0f, 0f, -40f), 0f, 10f, 16, true, 1);
 		Engine.Run(0.7f, 0.05f, false);
-		MissileController[] charges = Flying();
+		MissileController[] charges = Host.All<MissileController>();
 		Assert.Equal(4, charges.Length);
 		Assert.Equal(3, System.Array.FindAll(charges, c => c.bombKind == 22).Length);
 		Assert.True(charges[0].transform.position.z < -10f);
