@@ -265,7 +265,7 @@ public class Game
 	{
 		if (info5890 == null)
 			return false;
-		foreach (System.Collections.ArrayList side in new System.Collections.ArrayList[] { info5890._warShipList, info5890._submarineList })
+		foreach (ArrayList side in new ArrayList[] { info5890._warShipList, info5890._submarineList })
 		{
 			bool hasMe = false, hasHim = false;
 			foreach (sProt5890Item item in side)
